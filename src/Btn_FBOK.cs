@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Btn_FBOK : MonoBehaviour {
+	/*==============================
+	変数広場
+	==============================*/
+	#region MemberVariation
+	/* private変数 */
+	private Initializer m_initScript;		//起動時スクリプト
+	#endregion
+	
+	/*==============================
+	初期化メソッド
+	==============================*/
+	#region Init
+	private void Start(){
+		m_initScript = GameObject.FindWithTag("Initializer").GetComponent<Initializer>();
+	}
+	#endregion
+	
+	private void Update () {
+	
+	}
+	
+	/*==============================
+	 クリックイベント
+	==============================*/
+	#region Event
+	private void OnClick(){
+		m_initScript.CheckFBStack();
+	}
+	#endregion
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Btn_Facebook : MonoBehaviour {
+
+	void OnClick(){
+		Application.OpenURL("https://www.facebook.com/ExampleGamePage");
+	}
+}
