@@ -1,0 +1,6 @@
+// Stands in for NGUI's UISprite: a widget that keeps the name of its atlas sprite and its fill.
+public class UISprite : UIWidget
+{
+	public string spriteName = "";
+	public float fillAmount = 1f;
+}
