@@ -228,8 +228,8 @@ public static partial class Scenes
 				Obj("Pos1", cam).transform.localPosition = new Vector3(-200f * k, 262f, 1000f);
 				Obj("Pos2", cam).transform.localPosition = new Vector3(200f * k, 200f, 900f);
 				cam.AddComponent<CameraController>().m_cameraInfo = new[] {
-					new CameraController.cameraInfo { duration = 1f, delay = 0.25f },
-					new CameraController.cameraInfo { duration = 1f, delay = 0.25f } };
+					new CameraController.cameraInfo { duration = 0.4f, delay = 0.1f },
+					new CameraController.cameraInfo { duration = 0.4f, delay = 0.1f } };
 				cam.SetActive(false);
 			}
 		}

@@ -37,7 +37,8 @@ public static class Host
 		case "touch": Act(rest, go => Engine.Touch(go)); break;
 		case "drag":
 			string[] d = rest.Split(' ');
-			Act(d[0], go => UICamera.Drag(go, new Vector2(Number(d[1]), Number(d[2]))));
+			int n = d.Length;
+			Act(string.Join(" ", d, 0, n - 2), go => UICamera.Drag(go, new Vector2(Number(d[n - 2]), Number(d[n - 1]))));
 			break;
 		case "slide":
 			int s = rest.LastIndexOf(' ');
@@ -78,10 +79,10 @@ public static class Host
 	{
 		if(!t.gameObject.activeSelf) return;
 		UILabel label = t.GetComponent<UILabel>();
-		if(label != null && !string.IsNullOrEmpty(label.text))
+		if(label != null && label.enabled && !string.IsNullOrEmpty(label.text))
 			Console.WriteLine(path + ": " + label.text.Replace("\n", "\\n"));
 		UISprite sprite = t.GetComponent<UISprite>();
-		if(sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+		if(sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
 			Console.WriteLine(path + " [" + sprite.spriteName + "]");
 		foreach(Transform child in t)
 			Show(child, path + "/" + child.name);

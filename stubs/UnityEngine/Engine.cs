@@ -104,7 +104,7 @@ namespace UnityEngine
 				Frame(double.IsNaN(lastFrame) ? 0f : (float)(now - lastFrame));
 				lastFrame = now;
 				double wait = Math.Min(start + FrameTime, seconds) - clock.Elapsed.TotalSeconds;
-				if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+				if (wait > 0) Thread.Sleep((int)Math.Ceiling(wait * 1000));
 			}
 		}
 

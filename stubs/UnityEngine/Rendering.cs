@@ -58,8 +58,9 @@ namespace UnityEngine
 		internal static void CheckVisibility()
 		{
 			foreach (var go in Engine.objects.ToArray())
-				foreach (var r in go.components.OfType<Renderer>().ToArray())
+				for (int i = 0; i < go.components.Count; i++)
 				{
+					if (!(go.components[i] is Renderer r)) continue;
 					bool v = !go.destroyed && go.activeInHierarchy && r.enabled;
 					if (v == r.visible) continue;
 					r.visible = v;
