@@ -236,6 +236,11 @@ public static partial class Scenes
 		// The play list: the character cards, the centred character's texts, the songs and Play.
 		GameObject offset;
 		ctrl.m_playList = Panel("AnchorPlayList", root, out offset);
+		GameObject coin = Obj("Coin", offset);
+		coin.AddComponent<MeshRenderer>();
+		tk2dSpriteAnimator spin = coin.AddComponent<tk2dSpriteAnimator>();
+		spin.DefaultClip = new tk2dSpriteAnimationClip { name = "spin", frameCount = 8, wrapMode = tk2dSpriteAnimationClip.WrapMode.Loop };
+		coin.AddComponent<tk2dTileMapDemoCoin>().animator = spin;
 		GameObject select = Obj("1_SelectChar", offset);
 		ctrl.m_instIcon = Sprite("8_Sprite_instrument", Obj("1_SpriteSet", select), "").gameObject;
 		Circles(select, 10);

@@ -63,6 +63,7 @@ public static partial class Scenes
 		drop.from = new Vector3(0, 600, 0);
 		drop.to = new Vector3(0, 200, 0);
 		drop.enabled = false;
+		logo.transform.localPosition = drop.from;
 		logo.AddComponent<LogoTween>();
 		Sprite("Btn_Facebook", ui, "btn_facebook").gameObject.AddComponent<Btn_Facebook>();
 	}

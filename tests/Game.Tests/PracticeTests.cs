@@ -227,10 +227,15 @@ public class PracticeTests : GameTest
 	{
 		StartRoom();
 
+		tk2dSpriteAnimator coin = GameObject.Find("UI Root (2D)/Panel/AnchorPlayList/offset/Coin").GetComponent<tk2dSpriteAnimator>();
+		Assert.True(coin.enabled);
+
 		string menu = Do(Menu + "1_Btn_SubMenu", "screen");
 		string option = Do(Menu + "2_BtnSet/3_Btn_Option", "screen");
 		string closed = Do(List + "4_Btn_Close", "screen");
+		Assert.False(coin.enabled);
 		string opened = Do(Menu + "0_Btn_PlayList", "screen");
+		Assert.True(coin.enabled);
 
 		Assert.Contains("AnchorMenu/2_BtnSet/3_Btn_Option [btn_option]", menu);
 		Assert.Contains("AnchorOption/offset/1_Slider_Sync/Num [Opt_sync_0]", option);

@@ -35,6 +35,18 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
+	public void LogoDropsAfterHalfASecond()
+	{
+		Start("Title");
+		Transform logo = GameObject.Find("UI Root/Logo").transform;
+
+		Do("wait 0.3");
+		Assert.Equal(600f, logo.localPosition.y);
+		Do("wait 1.5");
+		Assert.Equal(200f, logo.localPosition.y, 1);
+	}
+
+	[Fact]
 	public void TutorialPagesShowTheirTextsAndSkipLeavesForThePracticeRoom()
 	{
 		Start("Practice_Tutorial");
