@@ -24,7 +24,7 @@ public static partial class Scenes
 		GameObject[] fever = new GameObject[5];
 		string[] feverNames = { "FeverChance", "FeverCircleO", "FeverCircleP", "FeverSpikes", "FeverText" };
 		for(int i = 0; i < fever.Length; i++)
-			fever[i] = Engine.BuildPrefab(() => Sprite(feverNames[i], null, "fever_effect_" + i).gameObject);
+			fever[i] = Engine.BuildPrefab(() => Sprite(feverNames[i], null, "fever_" + feverNames[i].Substring(5).ToLower()).gameObject);
 		fever[4].AddComponent<FeverGaugeFullText>();
 		Texture2D[] textures = new Texture2D[4];
 		string[] looks = { "idle", "play", "cheer", "disappoint" };
@@ -253,7 +253,7 @@ public static partial class Scenes
 		// Lanes: notes fall from Left1, Left2, Right3, Right4 (taps and longs) and Left5, Right6 (drags).
 		GameObject[] startPos = { Obj("Offset", Obj("Anchor_NodeStartPosLeft", panel)), Obj("Offset", Obj("Anchor_NodeStartPosRight", panel)) };
 		string[] lanes = { "Left1", "Left2", "Right3", "Right4", "Left5", "Right6" };
-		float[] laneX = { -800f, -600f, 600f, 800f, -700f, 700f };
+		float[] laneX = { -800f, -600f, 600f, 800f, -660f, 660f };
 		nc.m_nodeStartPos = new GameObject[lanes.Length];
 		for(int i = 0; i < lanes.Length; i++)
 		{
@@ -359,10 +359,15 @@ public static partial class Scenes
 			FBWindow(name, fbAnchor, true, "7_Btn_OK", null).transform.FindChild("7_Btn_OK").gameObject.AddComponent<Btn_FBOK>();
 
 		// The lane buttons under the notes: speakers that pop on a hit and play an effect on a tap.
+		// Each base's Offset is placed from its screen edge (NodeDragBase reads the left one as such); the
+		// drag lanes Left5 and Right6 lie just inside the base centres.
 		GameObject effects = Obj("Panel_Effect", ui);
 		GameObject[] bases = { Obj("Offset", Obj("Anchor_NodeBaseLeft", effects)), Obj("Offset", Obj("Anchor_NodeBaseRight", effects)) };
-		bases[0].transform.localPosition = new Vector3(-700f, -540f, 0f);
-		bases[1].transform.localPosition = new Vector3(700f, -540f, 0f);
+		for(int i = 0; i < 2; i++)
+		{
+			bases[i].transform.parent.localPosition = new Vector3(i == 0 ? -960f : 960f, -540f, 0f);
+			bases[i].transform.localPosition = new Vector3(i == 0 ? 260f : -260f, 0f, 0f);
+		}
 		GameObject laneEffect = ConcertEffect("Lane");
 		string[] buttons = { "ButtonLeft1", "ButtonRight1", "ButtonLeft2", "ButtonRight2" };
 		GameObject[] speakers = new GameObject[buttons.Length];

@@ -20,11 +20,12 @@ public class UIWidget : MonoBehaviour
 		height = h;
 	}
 
-	// No atlas gives a sprite its size here, so the widget keeps its dimensions and only its
-	// position is put on whole pixels.
+	// No atlas gives a sprite its size here, so the widget keeps its dimensions; its scale goes
+	// back to one (keeping a flip) and its position is put on whole pixels.
 	public void MakePixelPerfect()
 	{
-		Vector3 p = transform.localPosition;
+		Vector3 p = transform.localPosition, s = transform.localScale;
 		transform.localPosition = new Vector3(Mathf.Round(p.x), Mathf.Round(p.y), p.z);
+		transform.localScale = new Vector3(s.x < 0f ? -1f : 1f, s.y < 0f ? -1f : 1f, 1f);
 	}
 }
