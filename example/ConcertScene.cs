@@ -348,15 +348,7 @@ public static partial class Scenes
 		});
 
 		// The Facebook windows (Initializer fills and hides them).
-		GameObject fbAnchor = Obj("AnchorFacebook", panel);
-		GameObject window = FBWindow("1_FBShare", fbAnchor, true, "7_Btn_Yes", "8_Btn_No");
-		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBShare>().m_targetObj = window.transform.parent.gameObject;
-		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
-		window = FBWindow("2_FBLogin", fbAnchor, false, "7_Btn_Yes", "8_Btn_No");
-		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBLogin_Yes>().m_targetObj = window.transform.parent.gameObject;
-		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
-		foreach(string name in new[] { "3_FBReward", "4_FBFail" })
-			FBWindow(name, fbAnchor, true, "7_Btn_OK", null).transform.FindChild("7_Btn_OK").gameObject.AddComponent<Btn_FBOK>();
+		FacebookWindows(panel);
 
 		// The lane buttons under the notes: speakers that pop on a hit and play an effect on a tap.
 		// Each base's Offset is placed from its screen edge (NodeDragBase reads the left one as such); the

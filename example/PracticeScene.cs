@@ -205,6 +205,20 @@ public static partial class Scenes
 		return offset;
 	}
 
+	/* The share, login, reward and fail windows under parent/AnchorFacebook (Initializer fills and hides them). */
+	private static void FacebookWindows(GameObject parent)
+	{
+		GameObject fbAnchor = Obj("AnchorFacebook", parent);
+		GameObject window = FBWindow("1_FBShare", fbAnchor, true, "7_Btn_Yes", "8_Btn_No");
+		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBShare>().m_targetObj = window.transform.parent.gameObject;
+		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
+		window = FBWindow("2_FBLogin", fbAnchor, false, "7_Btn_Yes", "8_Btn_No");
+		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBLogin_Yes>().m_targetObj = window.transform.parent.gameObject;
+		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
+		foreach(string name in new[] { "3_FBReward", "4_FBFail" })
+			FBWindow(name, fbAnchor, true, "7_Btn_OK", null).transform.FindChild("7_Btn_OK").gameObject.AddComponent<Btn_FBOK>();
+	}
+
 	private static void Practice()
 	{
 		GameObject init = Obj("Initializer");
@@ -345,15 +359,7 @@ public static partial class Scenes
 		Label("6_Label_ConfirmText", Obj("offset", ctrl.m_errorPopBx));
 		ctrl.m_errorPopBx.SetActive(false);
 
-		GameObject fbAnchor = Obj("AnchorFacebook", root);
-		GameObject window = FBWindow("1_FBShare", fbAnchor, true, "7_Btn_Yes", "8_Btn_No");
-		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBShare>().m_targetObj = window.transform.parent.gameObject;
-		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
-		window = FBWindow("2_FBLogin", fbAnchor, false, "7_Btn_Yes", "8_Btn_No");
-		window.transform.FindChild("7_Btn_Yes").gameObject.AddComponent<Btn_FBLogin_Yes>().m_targetObj = window.transform.parent.gameObject;
-		window.transform.FindChild("8_Btn_No").gameObject.AddComponent<Btn_FBShare_No>();
-		foreach(string name in new[] { "3_FBReward", "4_FBFail" })
-			FBWindow(name, fbAnchor, true, "7_Btn_OK", null).transform.FindChild("7_Btn_OK").gameObject.AddComponent<Btn_FBOK>();
+		FacebookWindows(root);
 
 		// The speech bubble and the characters walking the floor.
 		ctrl.m_charMsgBox = Obj("0_MsgBox", root);
