@@ -201,10 +201,7 @@ public static partial class Scenes
 		s_musicList[] charts = LoadCharts();
 		if(Initializer.m_nowPlayGlobalID == string.Empty) ConcertChooseSong(charts[0]);
 
-		GameObject init = Obj("Initializer");
-		init.tag = "Initializer";
-		init.AddComponent<Subtitle>();
-		init.AddComponent<Initializer>();
+		InitObject().AddComponent<Initializer>();
 		GameObject mainCamera = Obj("Main Camera");
 		mainCamera.tag = "MainCamera";
 		mainCamera.transform.position = new Vector3(-10f, 262f, 1000f);

@@ -221,10 +221,7 @@ public static partial class Scenes
 
 	private static void Practice()
 	{
-		GameObject init = Obj("Initializer");
-		init.tag = "Initializer";
-		init.AddComponent<Subtitle>();
-		init.AddComponent<Initializer>();
+		InitObject().AddComponent<Initializer>();
 
 		GameObject ctrlObj = Obj("PracticeController");
 		ctrlObj.tag = "PracticeController";

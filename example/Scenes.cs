@@ -37,12 +37,18 @@ public static partial class Scenes
 		return sprite;
 	}
 
-	private static void Title()
+	/* The object tagged Initializer, with the Subtitle that Initializer gives the scripts. */
+	public static GameObject InitObject()
 	{
 		GameObject init = Obj("Initializer");
 		init.tag = "Initializer";
 		init.AddComponent<Subtitle>();
-		TitleController title = init.AddComponent<TitleController>();
+		return init;
+	}
+
+	private static void Title()
+	{
+		TitleController title = InitObject().AddComponent<TitleController>();
 		GameObject ui = Obj("UI Root");
 		title.m_startButton = Sprite("Btn_Start", ui, "btn_start").gameObject;
 		title.m_startButton.AddComponent<BoxCollider>();
