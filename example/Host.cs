@@ -3,8 +3,10 @@
  * the engine stand-in as input, and shows the screen as text.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Host
@@ -20,11 +22,20 @@ public static class Host
 		Engine.Run(0.1);
 	}
 
-	/* Runs one command; false once the game should end. */
+	/* Runs a line of commands separated by ';', all in the same frame; false once the game should end. */
 	public static bool Execute(string line)
 	{
-		string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
-		if(words.Length == 0) return !Engine.QuitRequested;
+		bool frame = false;
+		foreach(string command in line.Split(';')) frame |= Command(command);
+		if(frame) Engine.Run(0.1);
+		return !Engine.QuitRequested;
+	}
+
+	/* Runs one command; true when a frame should follow it. */
+	private static bool Command(string command)
+	{
+		string[] words = command.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if(words.Length == 0) return false;
 		string rest = words.Length > 1 ? words[1] : string.Empty;
 		switch(words[0])
 		{
@@ -49,11 +60,10 @@ public static class Host
 			Act(t[0], go => go.GetComponent<UIInput>().value = t.Length > 1 ? t[1] : string.Empty);
 			break;
 		case "screen": Screen(); break;
-		case "quit": return false;
+		case "quit": Application.Quit(); break;
 		default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
-		if(words[0] != "wait" && words[0] != "screen") Engine.Run(0.1);
-		return !Engine.QuitRequested;
+		return words[0] != "wait" && words[0] != "screen";
 	}
 
 	private static float Number(string text)
@@ -63,9 +73,26 @@ public static class Host
 
 	private static void Act(string path, Action<GameObject> act)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Find(path);
 		if(go == null) Console.WriteLine("no object " + path);
 		else act(go);
+	}
+
+	/* GameObject.Find, where a part NAME#N names the N-th active object of that name among its siblings. */
+	private static GameObject Find(string path)
+	{
+		if(!path.Contains('#')) return GameObject.Find(path);
+		Transform found = null;
+		IEnumerable<Transform> level = Engine.SceneObjects.Select(root => root.transform);
+		foreach(string part in path.TrimStart('/').Split('/'))
+		{
+			string[] name = part.Split('#');
+			int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+			found = level.Where(t => t.name == name[0] && t.gameObject.activeSelf).Skip(n - 1).FirstOrDefault();
+			if(found == null) return null;
+			level = found.Cast<Transform>();
+		}
+		return found.gameObject;
 	}
 
 	/* Prints each active object that shows a label text or a sprite name, with its path. */

@@ -31,11 +31,12 @@ public static partial class Scenes
 		return panel;
 	}
 
-	/* A horizontal list that centres its cards: "ScrollView/Grid", itemSize apart. */
+	/* A horizontal list that centres its cards: "ScrollView/Grid", itemSize apart, the third card in the
+	   middle of the clip region (AddChar and AddRoom put the last two first). */
 	private static GameObject WrapList(GameObject parent, int itemSize, float startX)
 	{
 		GameObject view = Obj("ScrollView", parent);
-		view.AddComponent<UIScrollView>();
+		view.AddComponent<UIScrollView>().baseClipCenter = new Vector3(2 * itemSize, 0f, 0f);
 		view.transform.localPosition = new Vector3(startX, 0f, 0f);
 		GameObject grid = Obj("Grid", view);
 		grid.AddComponent<UIWrapContent>().itemSize = itemSize;
@@ -307,9 +308,12 @@ public static partial class Scenes
 
 		GameObject option = Panel("AnchorOption", root, out offset);
 		Slider_Sync sync = Obj("1_Slider_Sync", offset).AddComponent<UISlider>().gameObject.AddComponent<Slider_Sync>();
+		sync.GetComponent<UISlider>().numberOfSteps = 7;
 		sync.m_syncSign = Sprite("Sign", sync.gameObject, "").gameObject;
 		sync.m_syncNum = Sprite("Num", sync.gameObject, "");
-		Obj("2_Slider_Vibe", offset).AddComponent<UISlider>().gameObject.AddComponent<Slider_Vibe>();
+		UISlider vibe = Obj("2_Slider_Vibe", offset).AddComponent<UISlider>();
+		vibe.numberOfSteps = 2;
+		vibe.gameObject.AddComponent<Slider_Vibe>();
 		option.SetActive(false);
 
 		GameObject share = Panel("AnchorShare", root, out offset);
@@ -353,7 +357,9 @@ public static partial class Scenes
 
 		// The error pop-up and the Facebook windows (Initializer fills and hides them).
 		ctrl.m_errorPopBx = Obj("AnchorError", root);
-		Label("6_Label_ConfirmText", Obj("offset", ctrl.m_errorPopBx));
+		GameObject errorOffset = Obj("offset", ctrl.m_errorPopBx);
+		Label("6_Label_ConfirmText", errorOffset);
+		Button("7_Btn_OK", errorOffset, "btn_ok", "OK").AddComponent<UIButton>().onClick.Add(new EventDelegate(() => ctrl.m_errorPopBx.SetActive(false)));
 		ctrl.m_errorPopBx.SetActive(false);
 
 		FacebookWindows(root);

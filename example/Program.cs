@@ -14,5 +14,7 @@ public static class Program
 		while((line = Console.ReadLine()) != null && Host.Execute(line))
 		{
 		}
+		// The end of the input quits as Application.Quit does (nothing more when the game or `quit` did).
+		UnityEngine.Application.Quit();
 	}
 }

@@ -61,7 +61,10 @@ public static partial class Scenes
 			GameObject yes = Sprite("7_Btn_Yes", offset, "btn_yes").gameObject;
 			yes.AddComponent<Btn_Exit>();
 			Label("Label", yes);
-			Label("Label", Sprite("8_Btn_No", offset, "btn_no").gameObject);
+			GameObject no = Sprite("8_Btn_No", offset, "btn_no").gameObject;
+			Label("Label", no);
+			// No hides the window that TitleController put under UI Root.
+			no.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => GameObject.Find("UI Root/ExitWindow(Clone)").SetActive(false)));
 			return window;
 		});
 		GameObject logo = Sprite("Logo", ui, "logo").gameObject;

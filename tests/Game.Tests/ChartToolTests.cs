@@ -17,6 +17,7 @@ public class ChartToolTests : GameTest
 		string counting = Do("click UIRoot/PlayListWindow/Grid/Song0", "screen");
 		Do("wait 3", "key Space", "key Space");
 		string shown = Do("click UIRoot/Btn_Save", "screen");
+		Do("quit");
 
 		Assert.Contains("UIRoot/Count [game_play_start3]", counting);
 		Assert.DoesNotContain("PlayListWindow", counting);
@@ -24,6 +25,7 @@ public class ChartToolTests : GameTest
 		string[] times = Lines("NodeModeSave_Travel of Wind", "time");
 		Assert.All(times.Take(2), t => Assert.StartsWith("00:03:", t));
 		Assert.Equal("00:05:60", times[2]);
+		Assert.Equal(times, Lines("nodeData_once", "time"));
 	}
 
 	[Fact]
@@ -52,7 +54,9 @@ public class ChartToolTests : GameTest
 	public void GoShiftsJustTheNodeRangeAndSavesUnderTheSongsName()
 	{
 		Start("NodeMode");
-		Do("type UIRoot/NoRight 1", "type UIRoot/Start 26", "type UIRoot/End 27", "type UIRoot/Time -300", "type UIRoot/Alpha 2", "click UIRoot/Btn_Go");
+		Do("type UIRoot/NoRight 1", "type UIRoot/Start", "type UIRoot/End 27", "type UIRoot/Time -300", "type UIRoot/Alpha 2", "click UIRoot/Btn_Go");
+		Assert.Contains("FormatException", Output);
+		Do("type UIRoot/Start 26", "click UIRoot/Btn_Go");
 
 		string[] times = Lines("Holding You in My Bosom", "time"), alphas = Lines("Holding You in My Bosom", "nodeAlpha");
 		Assert.Equal(new[] { "00:09:50", "00:09:20", "00:13:80", "00:16:10" }, times.Skip(25));

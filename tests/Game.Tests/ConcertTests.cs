@@ -64,12 +64,13 @@ public class ConcertTests : GameTest
 	{
 		Start("Concert_Android");
 
-		string falling = At(3.3, "screen");
+		string falling = At(3.3, "press " + Left + "Left1/NodeTabL(Clone)", "screen");
 		At(5.05, "press " + Left + "Left1/NodeTabL(Clone)");
 		string hits = At(5.55, "press " + Right + "Right3/NodeTabR(Clone)", "screen");
 		string result = At(10.3, "screen");
 
 		Assert.Contains("Left1/NodeTabL(Clone) [game_node_tabL]", falling);
+		Assert.DoesNotContain("Gudge", falling);
 		Assert.Contains("Left2/NodeLongL(Clone) [game_node_long]", falling);
 		Assert.Contains("TextPos/Gudge(Clone) [game_gudge_perfect]", hits);
 		Assert.Contains("ComboPos/Combo(Clone) [Play_combo_2]", hits);
@@ -108,11 +109,11 @@ public class ConcertTests : GameTest
 		Start("Concert_Android");
 
 		for(int k = 0; k < 9; k++)
-			for(int lane = 0; lane < 3; lane++)
-				At(6.88 + 0.3 * k + 0.1 * lane, "press " + new[] { Left + "Left1/NodeTabL", Left + "Left2/NodeTabL", Right + "Right3/NodeTabR" }[lane] + "(Clone)");
+			At(6.98 + 0.3 * k, "press " + Left + "Left1/NodeTabL(Clone); press " + Left + "Left2/NodeTabL(Clone); press " + Right + "Right3/NodeTabR(Clone)");
 		string full = At(9.6, "screen");
 		string fever = At(9.7, "touch " + Performer, "screen");
-		string miss = At(10.9, "press " + Right + "Right4/NodeTabFeverR(Clone)", "screen");
+		string farOff = At(10.9, "press " + Right + "Right4/NodeTabFeverR(Clone)", "screen");
+		string miss = At(15.3, "screen");
 
 		Assert.Contains("ComboPos/Combo(Clone) [Play_combo_7]", full);
 		Assert.Contains(Performer + "/FeverText(Clone)", full);
@@ -122,6 +123,8 @@ public class ConcertTests : GameTest
 		Assert.Contains(Performer + "/FeverChance(Clone)", fever);
 		Assert.DoesNotContain(Performer + "/FeverText(Clone)", fever);
 		Assert.Contains("ButtonLeft1 [game_node_fever_speakerLR]", fever);
+		Assert.Contains(Panel + "FeverTime", farOff);
+		Assert.DoesNotContain("game_gudge_miss", farOff);
 		Assert.Contains("TextPos/Gudge(Clone) [game_gudge_miss]", miss);
 		Assert.DoesNotContain("FeverTime", miss);
 		Assert.DoesNotContain(Performer + "/FeverChance(Clone)", miss);

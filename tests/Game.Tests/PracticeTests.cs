@@ -25,12 +25,14 @@ public class PracticeTests : GameTest
 
 		string coco = Do("screen");
 		string locked = Do(List + "1_SelectChar/Btn_Left", "screen");
+		string wrapped = Do(List + "1_SelectChar/Btn_Left", List + "1_SelectChar/Btn_Left", "screen");
 
 		Assert.Contains("1_SelectChar/4_Label_charName: Coco", coco);
 		Assert.Contains("1_SelectChar/6_Label_instName: Piano", coco);
 		Assert.Contains("1_SelectChar/7_UpperThanDrag/2_ProgressBar/Label: 0.0%", coco);
 		Assert.Contains("1_SelectChar/4_Label_charName: ???", locked);
 		Assert.Contains("1_SelectChar/5_Label_charInfo: ??????", locked);
+		Assert.Contains("1_SelectChar/2_Sprite_Index/circle7 [Playlist_circle_color]", wrapped);
 	}
 
 	[Fact]
@@ -54,13 +56,15 @@ public class PracticeTests : GameTest
 	}
 
 	[Fact]
-	public void PlayWithoutASongShowsTheError()
+	public void PlayWithoutASongShowsTheErrorUntilItsClosed()
 	{
 		StartRoom();
 
 		string screen = Do(List + "1_SelectChar/3_Sprite_charName/C", List + "2_SelectMusic/2_Btn_Play", "screen");
+		string closed = Do("click UI Root (2D)/Panel/AnchorError/offset/7_Btn_OK", "screen");
 
 		Assert.Contains("AnchorError/offset/6_Label_ConfirmText: You have to\\nchoose\\na music first.", screen);
+		Assert.DoesNotContain("AnchorError", closed);
 	}
 
 	[Fact]
@@ -135,12 +139,16 @@ public class PracticeTests : GameTest
 		StartRoom();
 		const string option = "UI Root (2D)/Panel/AnchorOption/offset/";
 
-		string screen = Do(Menu + "1_Btn_SubMenu", Menu + "2_BtnSet/3_Btn_Option", "slide " + option + "1_Slider_Sync 0.83", "slide " + option + "2_Slider_Vibe 0", "wait 0.05", "screen");
+		string screen = Do(Menu + "1_Btn_SubMenu", Menu + "2_BtnSet/3_Btn_Option", "slide " + option + "1_Slider_Sync 0.83", "slide " + option + "2_Slider_Vibe 0.3", "wait 0.05", "screen");
+		Assert.Contains("\"syncValue\":200", Saved);
+		string offStep = Do("slide " + option + "1_Slider_Sync 0.45", "wait 0.05", "screen");
 
 		Assert.Contains(option + "1_Slider_Sync/Sign [Opt_sync_+]", screen);
 		Assert.Contains(option + "1_Slider_Sync/Num [Opt_sync_2]", screen);
-		Assert.Contains("\"syncValue\":200", Saved);
 		Assert.Contains("\"vibration\":false", Saved);
+		Assert.Contains(option + "1_Slider_Sync/Num [Opt_sync_0]", offStep);
+		Assert.DoesNotContain("Sign", offStep);
+		Assert.Contains("\"syncValue\":0", Saved);
 	}
 
 	[Fact]
@@ -164,7 +172,7 @@ public class PracticeTests : GameTest
 		const string fb = "UI Root (2D)/Panel/AnchorFacebook/";
 
 		string list = Do(Menu + "1_Btn_SubMenu", Menu + "2_BtnSet/4_Btn_SNS", Menu + "5_SNSSet/2_Btn_ShareList", "screen");
-		string login = Do("select " + share + "ScrollView/Grid/ShareContent(Clone)/Content1", "click " + share + "3_Btn_Share", "screen");
+		string login = Do("select " + share + "ScrollView/Grid/ShareContent(Clone)#2/Content1", "click " + share + "3_Btn_Share", "screen");
 		string reward = Do("click " + fb + "2_FBLogin/offset/7_Btn_Yes", "screen");
 
 		Assert.Contains("Content1/4_NewChar/1_Label_title: Sebastian", list);
@@ -172,9 +180,9 @@ public class PracticeTests : GameTest
 		Assert.DoesNotContain("Lucy", list);
 		Assert.Contains("2_FBLogin/offset/6_Label_ConfirmText: [381615]You're not logged", login);
 		Assert.Contains("3_FBReward/offset/6_Label_ConfirmText: [381615]Reward :[-] Complete 1.5% Up", reward);
-		Assert.Contains("[Sebastian]", File.ReadAllText(Path.Combine(m_dataPath, "facebook_feed.txt")));
-		Assert.True(Initializer.m_updateChar[4].isShared);
-		Assert.Equal(0.015f, Initializer.m_updateChar[4].nowComplete, 4);
+		Assert.Contains("[Doremi]", File.ReadAllText(Path.Combine(m_dataPath, "facebook_feed.txt")));
+		Assert.True(Initializer.m_updateChar[2].isShared);
+		Assert.Equal(0.015f, Initializer.m_updateChar[2].nowComplete, 4);
 	}
 
 	[Fact]

@@ -19,18 +19,20 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
-	public void EscapeOpensTheExitWindowAndYesQuits()
+	public void EscapeOpensTheExitWindowNoHidesItAndYesQuits()
 	{
 		Start("Title");
 		Assert.DoesNotContain("Exit?", Do("screen"));
 
 		string screen = Do("key Escape", "screen");
+		string no = Do("click UI Root/ExitWindow(Clone)/offset/8_Btn_No", "screen");
 
 		Assert.Contains("offset/6_Label_ConfirmText: Are You Sure\\nYou Want to\\nExit?", screen);
 		Assert.Contains("offset/7_Btn_Yes/Label: Yes", screen);
 		Assert.Contains("offset/8_Btn_No/Label: No", screen);
+		Assert.DoesNotContain("Exit?", no);
 		Assert.False(Engine.QuitRequested);
-		Do("click UI Root/ExitWindow(Clone)/offset/7_Btn_Yes");
+		Do("key Escape", "click UI Root/ExitWindow(Clone)/offset/7_Btn_Yes");
 		Assert.True(Engine.QuitRequested);
 	}
 

@@ -23,12 +23,17 @@ public class EventDelegate
 		mMethodName = methodName;
 	}
 
+	// An exception in the called method is logged and the game goes on, as in the engine.
 	public void Execute()
 	{
-		if (mCallback != null)
-			mCallback();
-		else if (mTarget != null)
-			mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null).Invoke(mTarget, null);
+		try
+		{
+			if (mCallback != null)
+				mCallback();
+			else if (mTarget != null)
+				mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null).Invoke(mTarget, null);
+		}
+		catch (System.Exception e) { Debug.LogError(e.InnerException ?? e); }
 	}
 
 	public static void Execute(List<EventDelegate> list)

@@ -30,10 +30,13 @@ public class UICamera : MonoBehaviour
 		mList.Remove(this);
 	}
 
-	// A button that is not isEnabled has its collider off: the touch does not reach it.
+	// A button that is not isEnabled has its collider off, as has an object whose collider is
+	// disabled: the touch does not reach it.
 	static bool Reaches(GameObject go)
 	{
 		if (go == null) return false;
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && !c.enabled) return false;
 		UIButton b = go.GetComponent<UIButton>();
 		return b == null || b.isEnabled;
 	}
