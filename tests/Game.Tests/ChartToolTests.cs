@@ -45,7 +45,7 @@ public class ChartToolTests : GameTest
 		Do("type UIRoot/Bpm 120", "click UIRoot/Btn_Quantize8");
 		Assert.Equal(new[] { "00:05:00", "00:05:00", "00:05:50" }, Lines("nodeData_quantize", "time"));
 
-		Do("type UIRoot/NoLeft 2", "type UIRoot/Bpm 100", "click UIRoot/Btn_Quantize16");
+		Do("type UIRoot/NoLeft 6", "type UIRoot/Bpm 100", "click UIRoot/Btn_Quantize16");
 		Assert.Equal(new[] { "00:04:05", "00:04:35", "00:04:65" }, Lines("nodeData_quantize", "time").Where((t, i) => i % 4 == 0));
 		Assert.Equal("music_name:Waltz in My Mind", File.ReadLines(Path.Combine(m_dataPath, "nodeData_quantize.txt")).ElementAt(2));
 	}
@@ -54,7 +54,7 @@ public class ChartToolTests : GameTest
 	public void GoShiftsJustTheNodeRangeAndSavesUnderTheSongsName()
 	{
 		Start("NodeMode");
-		Do("type UIRoot/NoRight 1", "type UIRoot/Start", "type UIRoot/End 27", "type UIRoot/Time -300", "type UIRoot/Alpha 2", "click UIRoot/Btn_Go");
+		Do("type UIRoot/NoRight 3", "type UIRoot/Start", "type UIRoot/End 27", "type UIRoot/Time -300", "type UIRoot/Alpha 2", "click UIRoot/Btn_Go");
 		Assert.Contains("FormatException", Output);
 		Do("type UIRoot/Start 26", "click UIRoot/Btn_Go");
 

@@ -67,7 +67,7 @@ public class ConcertTests : GameTest
 		string falling = At(3.3, "press " + Left + "Left1/NodeTabL(Clone)", "screen");
 		At(5.05, "press " + Left + "Left1/NodeTabL(Clone)");
 		string hits = At(5.55, "press " + Right + "Right3/NodeTabR(Clone)", "screen");
-		string result = At(10.3, "screen");
+		string result = At(15.3, "screen");
 
 		Assert.Contains("Left1/NodeTabL(Clone) [game_node_tabL]", falling);
 		Assert.DoesNotContain("Gudge", falling);
@@ -92,7 +92,7 @@ public class ConcertTests : GameTest
 		Initializer.m_updateChar[0].updateMusic[0].bestScore = 100000;
 		Start("Concert_Android");
 
-		string result = At(10.3, "screen");
+		string result = At(15.3, "screen");
 
 		Assert.Contains("15_LabelOffset/4_NumMiss: 3", result);
 		Assert.Contains("5_Sprite_rankMark [result_rankMark_D]", result);
@@ -114,6 +114,7 @@ public class ConcertTests : GameTest
 		string fever = At(9.7, "touch " + Performer, "screen");
 		string farOff = At(10.9, "press " + Right + "Right4/NodeTabFeverR(Clone)", "screen");
 		string miss = At(15.3, "screen");
+		string result = At(26.3, "screen");
 
 		Assert.Contains("ComboPos/Combo(Clone) [Play_combo_7]", full);
 		Assert.Contains(Performer + "/FeverText(Clone)", full);
@@ -129,6 +130,8 @@ public class ConcertTests : GameTest
 		Assert.DoesNotContain("FeverTime", miss);
 		Assert.DoesNotContain(Performer + "/FeverChance(Clone)", miss);
 		Assert.Contains("ButtonLeft1 [game_node_base_speakerLR]", miss);
+		Assert.Contains(Result + "15_LabelOffset/0_NumPerfect: 27", result);
+		Assert.Contains(Result + "15_LabelOffset/4_NumMiss: 2", result);
 	}
 
 	[Fact]
@@ -198,11 +201,11 @@ public class ConcertTests : GameTest
 	{
 		Start("Concert_Android");
 
-		string picker = At(1, "click " + Panel + "PlayList/Grid/Song2", "screen");
+		string picker = At(1, "click " + Panel + "PlayList/Grid/Song6", "screen");
 		string notes = Do("wait 3.7", "screen");
 
 		Assert.Contains(Panel + "PlayList/Grid/Song0/LabelTitle: Travel of Wind", picker);
-		Assert.Contains(Panel + "PlayList/Grid/Song2/LabelTitle: Waltz in My Mind", picker);
+		Assert.Contains(Panel + "PlayList/Grid/Song6/LabelTitle: Waltz in My Mind", picker);
 		Assert.Contains(Panel + "Count [game_play_start3]", picker);
 		Assert.Contains("Right4/NodeTabR(Clone)", notes);
 		Assert.Contains("Right6/NodeDragRightGoR(Clone) [game_node_left_goL]", notes);
@@ -229,7 +232,7 @@ public class ConcertTests : GameTest
 		Start("Concert_Android");
 
 		At(5.05, "press " + Left + "Left1/NodeTabL(Clone)");
-		string window = At(10.3, "screen");
+		string window = At(15.3, "screen");
 		string login = Do("click " + Share + "7_Btn_Yes", "screen");
 		string reward = Do("click " + Panel + "AnchorFacebook/2_FBLogin/offset/7_Btn_Yes", "screen");
 

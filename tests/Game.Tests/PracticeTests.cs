@@ -68,16 +68,20 @@ public class PracticeTests : GameTest
 	}
 
 	[Fact]
-	public void PlayWithASongLeadsThroughLoadingPageWithItsIDs()
+	public void PlayWithASongLeadsThroughLoadingPageToItsOwnConcert()
 	{
 		StartRoom();
 
-		Do(List + "1_SelectChar/3_Sprite_charName/C", "select " + Songs + "song0", List + "2_SelectMusic/2_Btn_Play");
+		Do(List + "1_SelectChar/Btn_Right", List + "1_SelectChar/3_Sprite_charName/C", "select " + Songs + "song0", List + "2_SelectMusic/2_Btn_Play");
+		string scene = Engine.CurrentScene;
+		string result = Do("wait 17.5", "screen");
 
-		Assert.NotEqual("Practice_Android", Engine.CurrentScene);
-		Assert.Equal(("200_001_00001", "100_001_00001", "101_001_00001"),
+		Assert.NotEqual("Practice_Android", scene);
+		Assert.Equal(("200_001_00002", "100_004_00001", "101_001_00004"),
 			(Initializer.m_nowPlayCharID, Initializer.m_nowPlayGlobalID, Initializer.m_nowPlayMusicID));
 		Assert.Contains("\"nowRoomID\"", Saved);
+		Assert.Contains("ResultWindow/Offset/27_Label_text_musicName: Asphalt Blues", result);
+		Assert.Contains("15_LabelOffset/4_NumMiss: 4", result);
 	}
 
 	[Fact]
