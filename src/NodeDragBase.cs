@@ -38,6 +38,7 @@ public class NodeDragBase : NodeBase {
 		// 完全漸層到 0 後, 
 		if(m_isTwAlpFinish) {
 			missNodeRenderText();
+			enabled = false;
 			Destroy(gameObject);
 		}
 	}
@@ -58,6 +59,7 @@ public class NodeDragBase : NodeBase {
 		
 		if(m_twAlp.value < 0.5f) {// 為 MISS
 			missNodeRenderText();
+			enabled = false;
 			Destroy(gameObject);
 		}
 		else {// 為 NICE 以上

@@ -65,6 +65,7 @@ public class NodeLongLine : NodeTabLong {
 				}
 				
 				missNodeRenderText();
+				enabled = false;
 				Destroy(gameObject);
 				Destroy(m_nodeTabLongObj);
 				Destroy(m_nodeTabLongEffectObj);

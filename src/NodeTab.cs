@@ -58,6 +58,7 @@ public class NodeTab : NodeBase {
 		// オートでフェード完了したら
 		if( m_isTwAlpFinish ){
 			missNodeRenderText();
+			enabled = false;
 			Destroy( gameObject );
 		}
 	}

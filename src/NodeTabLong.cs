@@ -114,6 +114,7 @@ public class NodeTabLong : NodeBase {
 		// オートでフェード完了したら
 		if( m_isTwAlpFinish && !m_isButtonPress ){
 			missNodeRenderText();
+			enabled = false;
 			Destroy( this.gameObject );
 			Destroy( m_nodeTabLongLineObj );
 		}

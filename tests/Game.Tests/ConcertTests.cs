@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -87,11 +88,16 @@ public class ConcertTests : GameTest
 	}
 
 	[Fact]
-	public void AScoreBelowTheBestIsNoNewRecord()
+	public void AFadedNoteMissesOnceThroughASlowFrameAndAScoreBelowTheBestIsNoNewRecord()
 	{
 		Initializer.m_updateChar[0].updateMusic[0].bestScore = 100000;
 		Start("Concert_Android");
 
+		// Two slow frames: all three notes fade out in the first; the second runs ten fixed steps before they are gone.
+		At(5.8);
+		Thread.Sleep(1000);
+		Do("wait 0.001");
+		Thread.Sleep(200);
 		string result = At(15.3, "screen");
 
 		Assert.Contains("15_LabelOffset/4_NumMiss: 3", result);
