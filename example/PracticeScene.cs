@@ -83,16 +83,23 @@ public static partial class Scenes
 		return parts;
 	}
 
+	/* A card of a wrapping list: a button whose TweenScale pulses while it is centred. */
+	private static GameObject Card(string name)
+	{
+		GameObject card = Obj(name);
+		card.AddComponent<UIButton>();
+		card.AddComponent<BoxCollider>();
+		TweenScale pulse = card.AddComponent<TweenScale>();
+		pulse.to = new Vector3(1.05f, 1.05f, 1f);
+		pulse.style = UITweener.Style.PingPong;
+		pulse.enabled = false;
+		return card;
+	}
+
 	private static GameObject CharCard()
 	{
 		return Engine.BuildPrefab(() => {
-			GameObject card = Obj("CharCard");
-			card.AddComponent<UIButton>();
-			card.AddComponent<BoxCollider>();
-			TweenScale pulse = card.AddComponent<TweenScale>();
-			pulse.to = new Vector3(1.05f, 1.05f, 1f);
-			pulse.style = UITweener.Style.PingPong;
-			pulse.enabled = false;
+			GameObject card = Card("CharCard");
 			card.AddComponent<Btn_Char>();
 			Sprite("Sprite", card, "");
 			return card;
@@ -125,13 +132,7 @@ public static partial class Scenes
 	private static GameObject RoomCard(GameObject[] boxParts)
 	{
 		return Engine.BuildPrefab(() => {
-			GameObject card = Obj("RoomCard");
-			card.AddComponent<UIButton>();
-			card.AddComponent<BoxCollider>();
-			TweenScale pulse = card.AddComponent<TweenScale>();
-			pulse.to = new Vector3(1.05f, 1.05f, 1f);
-			pulse.style = UITweener.Style.PingPong;
-			pulse.enabled = false;
+			GameObject card = Card("RoomCard");
 			card.AddComponent<Btn_Room>();
 			Sprite_MainWndSize outline = Obj("0_RoomOutline", card).AddComponent<Sprite_MainWndSize>();
 			outline.m_boxWidth = 418;
