@@ -81,7 +81,7 @@ public class AddSong : MonoBehaviour
 		m_grid.GetComponent<UIGrid>().Reposition();
 		m_grid.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 		
-		if(chkNum != 3)
+		if(chkNum > 3)
 		{
 			m_slider.enabled = true;
 			m_thumb.spriteName = "playlist_scrollbar";

@@ -92,7 +92,8 @@ public class CharMove : MonoBehaviour {
 		}
 		
 //	캐릭터가 가고 싶은 방향을 정해주는데 특정한 방향만 정해주는게 아니라 랜덤으로 방향정해주기.
-		while(true)
+		m_destPos = m_arrFloor[m_myPos_i,m_myPos_j].transform.position;
+		while(Left || Right || Up || Down)
 		{
 			int dir = Random.Range(0,4);
 			switch(dir)

@@ -33,10 +33,10 @@ public class MovingHeart : MonoBehaviour {
 //	도착한 뒤 하트가 서서히 사라지는 현상
 	void FixedUpdate()
 	{
-		alpCol -= 0.01f;
 //		하트 파괴에 대한 코드
 		if(isArrive)
 		{
+			alpCol -= 0.01f;
 			color.a = alpCol;
 			this.gameObject.renderer.material.color = color;
 			if(alpCol < 0)

@@ -71,8 +71,8 @@ public class NodeBase : MonoBehaviour
 			
 			// 出現位置設定
 			Vector3 endPos = new Vector3();
-			// Every lane gets the same end point. Only the rotation differs: lanes 2, 3 and 5 set
-			// the rotation's y component, and lane 4 does not. A pos_no outside 0 to 5 keeps
+			// Every lane gets the same end point. Only the rotation differs: lanes 2, 3 and 5 turn
+			// half round about y, and lane 4 does not. A pos_no outside 0 to 5 keeps
 			// endPos at zero.
 			switch(m_nodeInfo.pos_no)
 			{
@@ -87,12 +87,12 @@ public class NodeBase : MonoBehaviour
 				// 右上
 				case 2:
 					endPos = new Vector3(0 , m_nodeDownScreenPosY , 0);
-					transform.localRotation = new Quaternion(transform.localRotation.x , 180.0f , transform.localRotation.z , transform.localRotation.w);
+					transform.localRotation = Quaternion.Euler(0.0f , 180.0f , 0.0f);
 					break;
 				// 右下
 				case 3:
 					endPos = new Vector3(0 , m_nodeDownScreenPosY , 0);
-					transform.localRotation = new Quaternion(transform.localRotation.x , 180.0f , transform.localRotation.z , transform.localRotation.w);
+					transform.localRotation = Quaternion.Euler(0.0f , 180.0f , 0.0f);
 					break;
 				// 中央上
 				case 4:
@@ -101,7 +101,7 @@ public class NodeBase : MonoBehaviour
 				// 中央下
 				case 5:
 					endPos = new Vector3(0 , m_nodeDownScreenPosY , 0);
-					transform.localRotation = new Quaternion(transform.localRotation.x , 180.0f , transform.localRotation.z , transform.localRotation.w);
+					transform.localRotation = Quaternion.Euler(0.0f , 180.0f , 0.0f);
 					break;
 					
 			}

@@ -652,9 +652,9 @@ public class NodeController : ConcertController{
 		return m_isStartCountEnd;
 	}
 
-	protected override void Update () {}
+	protected override void FixedUpdate () {}
 
-	protected override void FixedUpdate () {
+	protected override void Update () {
 		if(m_isMusicPause == true)
 		{
 			return;
@@ -1576,7 +1576,7 @@ public class NodeController : ConcertController{
 
 		//スコアを加算させていく
 		m_nodeTotalScore_Normal += gudgeScore;
-		//ライフゲージ	 m_playLifeVal　は演算なのでオブジェクトへの反映はFixedUpdate時に行う
+		//ライフゲージ	 m_playLifeVal　は演算なのでオブジェクトへの反映はUpdate時に行う
 		m_playLifeVal += lifeVal;
 		if(m_playLifeVal >= 1f)
 		{
@@ -1608,7 +1608,7 @@ public class NodeController : ConcertController{
 		{
 			//スプライトを文字列に変換する
 			string	str = m_comboVal.ToString();
-			for(int i = 0;i < str.Length;i ++)
+			for(int i = 0;i < m_saveComboText.Length;i ++)
 			{
 				Destroy(m_saveComboText[i]);
 			}

@@ -44,7 +44,7 @@ public class NodeController_NodeMode : ViewController {
 	public GameObject m_inputBox_Bpm;
 	
 	// 量化時間為多少ms, 8分音符為 30000/Bpm, 16分音符為 15000/Bpm
-	private long m_quantizeTime = 0;
+	private float m_quantizeTime = 0;
 	
 	// 量化格點時間(ms), 從3秒的位置起算
 	private long[] m_quantizeGridArray = new long[3000];
@@ -147,7 +147,7 @@ public class NodeController_NodeMode : ViewController {
 			}
 			
 			// 按鍵處理節點時間
-			if(m_keyAction) {
+			if(m_keyAction && m_nextNodeNum < m_musicList[m_playMusicNum].m_nodeList.Length) {
 				 m_keyAction = false;
 	
 				 m_musicList[m_playMusicNum].m_nodeList[m_nextNodeNum].time = (minutesString + ":" + secondsString + ":" + millisecondsString);
@@ -163,6 +163,8 @@ public class NodeController_NodeMode : ViewController {
 	private void StartNode() {
 		// 重置時間,開始計時
 		m_isCountStart = 1;
+		m_nextNodeNum = 0;
+		m_keyAction = false;
 		System.DateTime startTime = System.DateTime.Now;
 		System.TimeSpan playTime = new System.TimeSpan(startTime.Ticks);
 		m_NodeStartTime = (long) playTime.TotalMilliseconds;
@@ -312,8 +314,8 @@ public class NodeController_NodeMode : ViewController {
 		UIInput inputScript = m_inputBox_Bpm.GetComponent<UIInput>();
 		
 		int bpm = System.Convert.ToInt32(inputScript.label.text);
-		float dQuantizeTime = 30000/bpm;
-		m_quantizeTime = System.Convert.ToInt64(dQuantizeTime);
+		float dQuantizeTime = 30000f/bpm;
+		m_quantizeTime = dQuantizeTime;
 	
 		quantizeButton();
 
@@ -324,8 +326,8 @@ public class NodeController_NodeMode : ViewController {
 		UIInput inputScript = m_inputBox_Bpm.GetComponent<UIInput>();
 		
 		int bpm = System.Convert.ToInt32(inputScript.label.text);
-		float dQuantizeTime = 15000/bpm;
-		m_quantizeTime = System.Convert.ToInt64(dQuantizeTime);
+		float dQuantizeTime = 15000f/bpm;
+		m_quantizeTime = dQuantizeTime;
 	
 		quantizeButton();
 
@@ -334,7 +336,7 @@ public class NodeController_NodeMode : ViewController {
 	private void quantizeButton() {
 		
 		for(int i=0;i<m_quantizeGridArray.Length;i++) {
-			m_quantizeGridArray[i] = (m_quantizeTime * i) + 3000; // 初始從3秒的位置為起始
+			m_quantizeGridArray[i] = System.Convert.ToInt64(m_quantizeTime * i) + 3000; // 初始從3秒的位置為起始
 		}
 
 		UIInput inputScript = m_inputBox_NoLeft.GetComponent<UIInput>();
@@ -377,6 +379,7 @@ public class NodeController_NodeMode : ViewController {
 		
 		// txt檔列出節點數
 		StreamWriter w = new StreamWriter(Application.persistentDataPath  + "/nodeData_onlytime.txt");
+		try {
 			w.WriteLine("global_id:" + m_musicList[m_playMusicNum].global_id);
 			w.WriteLine("music_id:" + m_musicList[m_playMusicNum].music_id);
 			w.WriteLine("music_name:" + m_musicList[m_playMusicNum].music_name);
@@ -387,7 +390,9 @@ public class NodeController_NodeMode : ViewController {
 		}
 		
 		w.Flush();
+		} finally {
 		w.Close();
+		}
 	}
 	
 	// 節拍更改
@@ -411,6 +416,9 @@ public class NodeController_NodeMode : ViewController {
 		rightInputScript = m_inputBox_Time.GetComponent<UIInput>();
 		if(rightInputScript.label.text != "Time") {
 			m_nodeTime = System.Convert.ToInt32(rightInputScript.label.text);
+		}
+		else {
+			m_nodeTime = 0;
 		}
 		
 		// 更改 節點 速度

@@ -146,7 +146,7 @@ public class NodeTabLong : NodeBase {
 
 			//----------------------
 			// ボタンをタッチしてなかったら消す
-			if( 0.5f > m_twAlp.value ){
+			if( 0.5f > m_saveClicktwAlp ){
 				missNodeRenderText();
 				Destroy( this.gameObject );
 				Destroy( m_nodeTabLongLineObj );

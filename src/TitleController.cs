@@ -27,7 +27,7 @@ public class TitleController : Initializer
 		m_exitWindow.SetActive(false);
 	}
 	
-	protected override void FixedUpdate()
+	protected override void Update()
 	{
 		if("Title" == m_nowSceneName)
 		{

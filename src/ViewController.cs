@@ -120,8 +120,11 @@ public class ViewController : MonoBehaviour {
 			bf.Binder = new NodeDataBinder();
 			FileStream file = File.Open(Application.persistentDataPath + "/nodeData.dat" , FileMode.Open);
 			
+			try{
 			musicList = (s_musicList[])bf.Deserialize(file);
+			}finally{
 			file.Close();
+			}
 		}
 		return musicList;
 	}

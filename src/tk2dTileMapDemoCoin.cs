@@ -23,13 +23,13 @@ public class tk2dTileMapDemoCoin : MonoBehaviour
 	
 	void OnBecameInvisible()
 	{
-		if (animator.enabled)
+		if (animator != null && animator.enabled)
 			animator.enabled = false;
 	}
 	
 	void OnBecameVisible()
 	{
-		if (!animator.enabled)
+		if (animator != null && !animator.enabled)
 			animator.enabled = true;
 	}
 }

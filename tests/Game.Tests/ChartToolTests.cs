@@ -34,7 +34,7 @@ public class ChartToolTests : GameTest
 		Start("NodeMode");
 		Do("click UIRoot/PlayListWindow/Grid/Song0", "wait 3", "key Space", "key Space", "key Space", "key Space");
 
-		Assert.Contains("IndexOutOfRangeException", Output);
+		Assert.DoesNotContain("IndexOutOfRangeException", Output);
 		Assert.Contains("UIRoot/NodeCount: 3", Do("screen"));
 	}
 
@@ -48,6 +48,12 @@ public class ChartToolTests : GameTest
 		Do("type UIRoot/NoLeft 6", "type UIRoot/Bpm 100", "click UIRoot/Btn_Quantize16");
 		Assert.Equal(new[] { "00:04:05", "00:04:35", "00:04:65" }, Lines("nodeData_quantize", "time").Where((t, i) => i % 4 == 0));
 		Assert.Equal("music_name:Waltz in My Mind", File.ReadLines(Path.Combine(m_dataPath, "nodeData_quantize.txt")).ElementAt(2));
+
+		// A BPM that leaves a fraction of a millisecond: the grid keeps it, far along the song too.
+		Do("type UIRoot/NoLeft 3", "type UIRoot/Bpm 130", "click UIRoot/Btn_Quantize8");
+		Assert.Equal("00:16:15", Lines("nodeData_quantize", "time").Last());
+		Do("type UIRoot/NoLeft 4", "click UIRoot/Btn_Quantize16");
+		Assert.Equal("00:17:07", Lines("nodeData_quantize", "time").Last());
 	}
 
 	[Fact]
@@ -62,6 +68,11 @@ public class ChartToolTests : GameTest
 		Assert.Equal(new[] { "00:09:50", "00:09:20", "00:13:80", "00:16:10" }, times.Skip(25));
 		Assert.Equal(new[] { "1", "2", "2", "1" }, alphas.Skip(25));
 		Assert.Equal("00:07:10", times[0]);
+
+		// Go again with the Time box back at its placeholder changes the speed alone.
+		Do("type UIRoot/Time Time", "type UIRoot/Speed 2", "click UIRoot/Btn_Go");
+		Assert.Equal(times, Lines("Holding You in My Bosom", "time"));
+		Assert.Equal(new[] { "2", "2" }, Lines("Holding You in My Bosom", "speed").Skip(26).Take(2));
 	}
 
 	[Fact]

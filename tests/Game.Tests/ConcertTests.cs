@@ -141,6 +141,24 @@ public class ConcertTests : GameTest
 	}
 
 	[Fact]
+	public void AMissClearsEveryDigitOfTheComboBeforeTheNextOne()
+	{
+		Song("100_002_00001");
+		Start("Concert_Android");
+
+		// Fourteen hits; then, in one frame, a miss on the faded note left in the first chord and a hit on the seventh.
+		At(6.98, "press " + Left + "Left1/NodeTabL(Clone); press " + Left + "Left2/NodeTabL(Clone)");
+		for(int k = 1; k < 5; k++)
+			At(6.98 + 0.3 * k, "press " + Left + "Left1/NodeTabL(Clone); press " + Left + "Left2/NodeTabL(Clone); press " + Right + "Right3/NodeTabR(Clone)");
+		string fourteen = Do("screen");
+		string one = At(8.75, "press " + Right + "Right3/NodeTabR(Clone); press " + Left + "Left1/NodeTabL(Clone)#2", "screen");
+
+		Assert.Contains("ComboPos/Combo(Clone) [Play_combo_4]", fourteen);
+		Assert.Contains("ComboPos/Combo(Clone) [Play_combo_1]", one);
+		Assert.Single(one.Split('\n'), line => line.Contains("ComboPos/Combo(Clone)"));
+	}
+
+	[Fact]
 	public void PauseHoldsTheNotesContinueCountsDownAndReturnReachesThePracticeRoom()
 	{
 		Start("Concert_Android");
@@ -150,6 +168,8 @@ public class ConcertTests : GameTest
 		string held = At(6.5, "screen");
 		string resumed = Do("click " + Panel + "PauseWindow/Offset/Btn_Continue", "screen");
 		string playing = Do("wait 3", "screen");
+		// The paused long note is still mostly faded in: a press on it misses.
+		string faded = Do("press " + Left + "Left2/NodeLongL(Clone)", "screen");
 		Do("key Escape", "click " + Panel + "PauseWindow/Offset/Btn_Return", "wait 0.5");
 
 		Assert.DoesNotContain("PauseWindow", counting);
@@ -160,6 +180,8 @@ public class ConcertTests : GameTest
 		Assert.Contains(Panel + "Count [game_play_start3]", resumed);
 		Assert.DoesNotContain(Panel + "Count", playing);
 		Assert.Contains("Left1/NodeTabL(Clone)", playing);
+		Assert.Contains("TextPos/Gudge(Clone) [game_gudge_miss]", faded);
+		Assert.DoesNotContain("Left2/NodeLongL(Clone)", faded);
 		Assert.Equal("Practice_Android", Engine.CurrentScene);
 	}
 
