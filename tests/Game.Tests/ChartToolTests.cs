@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/* J17: the chart tool records note times with Space, quantizes them and shifts node ranges. */
+/* The chart tool records note times with Space, quantizes them and shifts node ranges. */
 public class ChartToolTests : GameTest
 {
 	private string[] Lines(string file, string key)

@@ -7,7 +7,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/* J6-J11, J13's sync offset and J14's share window: the concert, started as the practice room's Play leaves it. */
+/* The concert, with its sync offset and share window, started as the practice room's Play leaves it. */
 public class ConcertTests : GameTest
 {
 	const string Panel = "UI Root (2D)/Panel/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/* J14: the texts and pictures a Facebook share posts for each kind of share item. */
+/* The texts and pictures a Facebook share posts for each kind of share item. */
 public class FacebookDataTests
 {
 	[Theory]

@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-/* J18: note data saved and loaded back, a foreign type refused, the archive written and read. */
+/* Note data saved and loaded back, a foreign type refused, the archive written and read. */
 public class NodeDataTests : GameTest
 {
 	[Fact]

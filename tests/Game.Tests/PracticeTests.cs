@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/* J3, J4, J5, J12, J13, J14, J15, J16: the practice room, driven by typed commands. */
+/* The practice room, driven by typed commands. */
 public class PracticeTests : GameTest
 {
 	const string List = "click UI Root (2D)/Panel/AnchorPlayList/offset/";

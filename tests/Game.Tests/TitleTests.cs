@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/* J1 (title) and J2 (tutorial), started and driven as the example does. */
+/* The title and the tutorial, started and driven as the example does. */
 public class TitleTests : GameTest
 {
 	[Fact]
