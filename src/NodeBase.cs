@@ -108,8 +108,8 @@ public class NodeBase : MonoBehaviour
 			
 			
 			
-			m_twPos = GetComponent<TweenPosition>() as TweenPosition;
-			m_twAlp = GetComponent<TweenAlpha>() as TweenAlpha;
+			m_twPos = GetComponent<TweenPosition>();
+			m_twAlp = GetComponent<TweenAlpha>();
 			
 			// nodeAlpha 0 leaves the alpha tween as the prefab set it. 1 enables it with the
 			// prefab's from and to values, and 2 enables it as a fade from 1 to 0.

@@ -233,7 +233,7 @@ public class NodeController : ConcertController{
 		m_concertObject.transform.parent = GameObject.Find("Concerthall").transform;
 
 		//この試合に使用する楽曲データを取得する
-		m_musicUpdateData = (MusicUpdateData) FindMusicUpdateDataByGlobalID(Initializer.m_nowPlayCharID ,Initializer.m_nowPlayGlobalID);
+		m_musicUpdateData = FindMusicUpdateDataByGlobalID(Initializer.m_nowPlayCharID ,Initializer.m_nowPlayGlobalID);
 		//曲の過去の最高スコアを取得する
 		m_bestScore = FindPreviousBestScoreByGlobalID(Initializer.m_nowPlayGlobalID);
 
@@ -275,7 +275,7 @@ public class NodeController : ConcertController{
 		//フィーバー演出に使用する各キャラクターのゲージスプライトのGObjを参照する(各参照先は内容を変更しない処理なため、ここだけFindにする)
 		for(int i = 0; i < m_feverGaugeSprite.Length; i++)
 		{
-			m_feverGaugeSprite[i] = (UISprite) m_feverUI.transform.FindChild("Foreground" + i).GetComponent("UISprite") as UISprite;
+			m_feverGaugeSprite[i] = m_feverUI.transform.FindChild("Foreground" + i).GetComponent("UISprite") as UISprite;
 		}
 
 		//デバッグビルドでない場合はデバッグ用の譜面数のGObjを非表示にする
@@ -290,13 +290,13 @@ public class NodeController : ConcertController{
 		//ゲームデータ関連のスクリプトObjを取得
 		m_concertController = GameObject.FindWithTag("ConcertController");
 		//作成済みプレハブのスクリプトを参照する
-		m_concertControScript = (ConcertController)m_concertController.GetComponent("ConcertController") as ConcertController;
+		m_concertControScript = m_concertController.GetComponent("ConcertController") as ConcertController;
 		//判定説明テキストが表示される中心Objを参照する(各参照先は内容を変更しない処理なため、ここだけFindにする)
 		m_gudgeUIObj_Text = GameObject.Find("UI Root (2D)/Panel/Anchor_GudgeText/Offset/TextPos");
 		m_gudgeUIObj_Combo = GameObject.Find("UI Root (2D)/Panel/Anchor_GudgeText/Offset/ComboPos");
 
 		//ライフゲージのUISpriteを参照する(各参照先は内容を変更しない処理なため、ここだけFindにする)
-		m_gaugeUISprite_Life = (UISprite)m_gaugeUI.transform.FindChild("Foreground").GetComponent("UISprite") as UISprite;
+		m_gaugeUISprite_Life = m_gaugeUI.transform.FindChild("Foreground").GetComponent("UISprite") as UISprite;
 
 		//フィーバー時のキャラクター人数数字のGObjを参照する
 		m_feverCountSprite = m_feverCountObj.GetComponent<UISprite>();
@@ -312,13 +312,13 @@ public class NodeController : ConcertController{
 			Initializer.m_subtitle = GameObject.FindWithTag("Initializer").GetComponent<Subtitle>();
 
 			//ポップアップテキスト
-			UILabel	label = (UILabel)m_gameOverWindow.transform.FindChild("offset/6_Label_ConfirmText").GetComponent("UILabel") as UILabel;
+			UILabel	label = m_gameOverWindow.transform.FindChild("offset/6_Label_ConfirmText").GetComponent("UILabel") as UILabel;
 			label.text = Initializer.m_subtitle.SetPopUpMsg("game over");
 			//ポップアップの問いYes
-			label = (UILabel)m_gameOverWindow.transform.FindChild("offset/7_Btn_Yes/Label").GetComponent("UILabel") as UILabel;
+			label = m_gameOverWindow.transform.FindChild("offset/7_Btn_Yes/Label").GetComponent("UILabel") as UILabel;
 			label.text = Initializer.m_subtitle.SetAnswerMsg("yes");
 			//ポップアップの問いNo
-			label = (UILabel)m_gameOverWindow.transform.FindChild("offset/8_Btn_No/Label").GetComponent("UILabel") as UILabel;
+			label = m_gameOverWindow.transform.FindChild("offset/8_Btn_No/Label").GetComponent("UILabel") as UILabel;
 			label.text = Initializer.m_subtitle.SetAnswerMsg("no");
 		}
 
@@ -338,7 +338,7 @@ public class NodeController : ConcertController{
 			//まず最初に数値を全て零にする
 			foreach(GameObject go in m_debugNodeNum)
 			{
-				UILabel name = (UILabel)go.GetComponent("UILabel") as UILabel;
+				UILabel name = go.GetComponent("UILabel") as UILabel;
 				name.text = "0";
 			}
 		}
@@ -400,7 +400,7 @@ public class NodeController : ConcertController{
 			script.setFeverState(0);
 			script.setFeverGaugeVal(0f);
 			//各状態時に上手く値を戻せなかったキャラクターの演出用オブジェクトを全て削除
-			((ConcertCharacter)m_characters[i].GetComponent<ConcertCharacter>()).deleteFeverEffectObj_All();
+			m_characters[i].GetComponent<ConcertCharacter>().deleteFeverEffectObj_All();
 			script.setIdleTex(false);
 		}
 
@@ -596,7 +596,7 @@ public class NodeController : ConcertController{
 		foreach(GameObject go in m_characters)
 		{
 			if(go != null){
-				ConcertCharacter script = (ConcertCharacter)go.GetComponent("ConcertCharacter") as ConcertCharacter;
+				ConcertCharacter script = go.GetComponent("ConcertCharacter") as ConcertCharacter;
 				script.setPlayTex(false);
 			}
 		}
@@ -681,7 +681,7 @@ public class NodeController : ConcertController{
 
 			//カウントダウンのGObjに登録されているのはUISprite、
 			//スプライト場に登録されているテキストスプライトをカウントダウンのテキストに変更する
-			UISprite	countLabel = (UISprite)m_countLabel.GetComponent("UISprite") as UISprite;
+			UISprite	countLabel = m_countLabel.GetComponent("UISprite") as UISprite;
 			countLabel.spriteName = "game_play_start" + Mathf.CeilToInt(m_startCountTimer);
 			//カウントを減らしていく
 			m_startCountTimer -= Time.deltaTime;
@@ -727,7 +727,7 @@ public class NodeController : ConcertController{
 			m_musicTimeVal = 1f - ((m_playMusic.length - audio.time) / m_playMusic.length);
 
 			//楽曲経過タイムのスライダーを取得して、音楽演奏時間に応じてスライダーを移動させる
-			UISlider	slider = (UISlider)m_musicTimeBar.GetComponent("UISlider") as UISlider;
+			UISlider	slider = m_musicTimeBar.GetComponent("UISlider") as UISlider;
 			slider.value = m_musicTimeVal;
 
 			//ライフゲージ
@@ -746,7 +746,7 @@ public class NodeController : ConcertController{
 			{
 				//フィーバーゲージの減りを表現する
 				tran = m_feverUI.transform.FindChild("ForegroundFever");
-				sprite = (UISprite)tran.GetComponent("UISprite") as UISprite;
+				sprite = tran.GetComponent("UISprite") as UISprite;
 				sprite.fillAmount = m_feverTimeVal;
 			}
 			//フィーバー状態が満たされているキャラクター数で処理を分岐する
@@ -908,13 +908,13 @@ public class NodeController : ConcertController{
 									if(m_isFeverMode == false)
 									{
 										//流れるNodeのスプライトを生成して親オブジェクトを設定する
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefab[0]);
 									}
 									else
 									{
 										//フィーバー
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefab[2]);
 									}
 								}
@@ -924,19 +924,19 @@ public class NodeController : ConcertController{
 									if(m_isFeverMode == false)
 									{
 										//流れるNodeのスプライトを生成して親オブジェクトを設定する
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefab[1]);
 									}
 									else
 									{
 										//フィーバー
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefab[3]);
 									}
 								}
 
 								//生成したノードにノート情報を適応していく
-								NodeTab	nTab = (NodeTab)m_nodeSpriteObj[i].GetComponent("NodeTab") as NodeTab;
+								NodeTab	nTab = m_nodeSpriteObj[i].GetComponent("NodeTab") as NodeTab;
 								nTab.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 								break;
 
@@ -948,13 +948,13 @@ public class NodeController : ConcertController{
 									if(m_isFeverMode == false)
 									{
 										//流れるNodeのスプライトを生成して親オブジェクトを設定する
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefabLong[0]);
 									}
 									else
 									{
 										//フィーバー
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefabLong[2]);
 									}
 								}
@@ -964,20 +964,20 @@ public class NodeController : ConcertController{
 									if(m_isFeverMode == false)
 									{
 										//流れるNodeのスプライトを生成して親オブジェクトを設定する
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefabLong[1]);
 									}
 									else
 									{
 										//フィーバー
-										m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+										m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																								m_nodePrefabLong[3]);
 									}
 								}
 								
 								
 								//生成したノードにノート情報を適応していく
-								NodeTabLong	nTabLong = (NodeTabLong)m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
+								NodeTabLong	nTabLong = m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
 								nTabLong.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 								break;
 
@@ -1000,13 +1000,13 @@ public class NodeController : ConcertController{
 								if(m_isFeverMode == false)
 								{
 									//流れるNodeのスプライトを生成して親オブジェクトを設定する
-									m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+									m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																							m_nodePrefabDrag[m_musicList[m_playMusicNum].m_nodeList[i].node_no]);
 								}
 								else
 								{
 									//フィーバー
-									m_nodeSpriteObj[i] = (GameObject)NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
+									m_nodeSpriteObj[i] = NGUITools.AddChild(	m_nodeStartPos[ m_musicList[m_playMusicNum].m_nodeList[i].pos_no],
 																							m_nodePrefabDrag[m_musicList[m_playMusicNum].m_nodeList[i].node_no + 6]);
 								}
 
@@ -1015,32 +1015,32 @@ public class NodeController : ConcertController{
 								{
 									//左側からの出発
 									case 0:
-										NodeDragLeftGoR	nDrag = (NodeDragLeftGoR)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoR") as NodeDragLeftGoR;
+										NodeDragLeftGoR	nDrag = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoR") as NodeDragLeftGoR;
 										nDrag.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 									//左側からの出発
 									case 1:
-										NodeDragLeftGoL	nDrag1 = (NodeDragLeftGoL)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoL") as NodeDragLeftGoL;		
+										NodeDragLeftGoL	nDrag1 = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoL") as NodeDragLeftGoL;		
 										nDrag1.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 									//左側からの出発
 									case 2:
-										NodeDragLeftGoLR	nDrag2 = (NodeDragLeftGoLR)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoLR") as NodeDragLeftGoLR;		
+										NodeDragLeftGoLR	nDrag2 = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoLR") as NodeDragLeftGoLR;		
 										nDrag2.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 									//右側からの出発
 									case 3:
-										NodeDragRightGoR	nDrag3 = (NodeDragRightGoR)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoR") as NodeDragRightGoR;		
+										NodeDragRightGoR	nDrag3 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoR") as NodeDragRightGoR;		
 										nDrag3.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 									//右側からの出発
 									case 4:
-										NodeDragRightGoL	nDrag4 = (NodeDragRightGoL)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoL") as NodeDragRightGoL;		
+										NodeDragRightGoL	nDrag4 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoL") as NodeDragRightGoL;		
 										nDrag4.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 									//右側からの出発
 									case 5:
-										NodeDragRightGoRL	nDrag5 = (NodeDragRightGoRL)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoRL") as NodeDragRightGoRL;		
+										NodeDragRightGoRL	nDrag5 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoRL") as NodeDragRightGoRL;		
 										nDrag5.setNodeInfo(m_musicList[m_playMusicNum].m_nodeList[i]);
 										break;
 								}
@@ -1094,7 +1094,7 @@ public class NodeController : ConcertController{
 		foreach(GameObject go in m_characters)
 		{
 			if(go != null){
-				ConcertCharacter script = (ConcertCharacter)go.GetComponent("ConcertCharacter") as ConcertCharacter;
+				ConcertCharacter script = go.GetComponent("ConcertCharacter") as ConcertCharacter;
 				script.setIdleTex(false);
 			}
 		}
@@ -1177,7 +1177,7 @@ public class NodeController : ConcertController{
 		foreach(GameObject go in m_characters)
 		{
 			if(go != null){
-				ConcertCharacter script = (ConcertCharacter)go.GetComponent("ConcertCharacter") as ConcertCharacter;
+				ConcertCharacter script = go.GetComponent("ConcertCharacter") as ConcertCharacter;
 				script.setPlayTex(false);
 			}
 		}
@@ -1238,11 +1238,11 @@ public class NodeController : ConcertController{
 				switch(m_musicList[m_playMusicNum].m_nodeList[i].node_type)
 				{
 				case 0:
-					NodeTab	nTab = (NodeTab)m_nodeSpriteObj[i].GetComponent("NodeTab") as NodeTab;	
+					NodeTab	nTab = m_nodeSpriteObj[i].GetComponent("NodeTab") as NodeTab;	
 					nTab.stopNode(isStop);
 					break;
 				case 1:
-					NodeTabLong	nTabLong = (NodeTabLong)m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
+					NodeTabLong	nTabLong = m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
 					nTabLong.stopNode(isStop);
 					nTabLong.getNodeTabLongLineObj().GetComponent<NodeTabLong>().stopNode(isStop);
 					break;
@@ -1252,32 +1252,32 @@ public class NodeController : ConcertController{
 					{
 						//左側からの出発
 						case 0:
-							NodeDragLeftGoR	nDrag = (NodeDragLeftGoR)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoR") as NodeDragLeftGoR;
+							NodeDragLeftGoR	nDrag = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoR") as NodeDragLeftGoR;
 							nDrag.stopNode(isStop);
 							break;
 						//左側からの出発
 						case 1:
-							NodeDragLeftGoL	nDrag1 = (NodeDragLeftGoL)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoL") as NodeDragLeftGoL;		
+							NodeDragLeftGoL	nDrag1 = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoL") as NodeDragLeftGoL;		
 							nDrag1.stopNode(isStop);
 							break;
 						//左側からの出発
 						case 2:
-							NodeDragLeftGoLR	nDrag2 = (NodeDragLeftGoLR)m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoLR") as NodeDragLeftGoLR;		
+							NodeDragLeftGoLR	nDrag2 = m_nodeSpriteObj[i].GetComponent("NodeDragLeftGoLR") as NodeDragLeftGoLR;		
 							nDrag2.stopNode(isStop);
 							break;
 						//右側からの出発
 						case 3:
-							NodeDragRightGoR	nDrag3 = (NodeDragRightGoR)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoR") as NodeDragRightGoR;		
+							NodeDragRightGoR	nDrag3 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoR") as NodeDragRightGoR;		
 							nDrag3.stopNode(isStop);
 							break;
 						//右側からの出発
 						case 4:
-							NodeDragRightGoL	nDrag4 = (NodeDragRightGoL)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoL") as NodeDragRightGoL;		
+							NodeDragRightGoL	nDrag4 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoL") as NodeDragRightGoL;		
 							nDrag4.stopNode(isStop);
 							break;
 						//右側からの出発
 						case 5:
-							NodeDragRightGoRL	nDrag5 = (NodeDragRightGoRL)m_nodeSpriteObj[i].GetComponent("NodeDragRightGoRL") as NodeDragRightGoRL;		
+							NodeDragRightGoRL	nDrag5 = m_nodeSpriteObj[i].GetComponent("NodeDragRightGoRL") as NodeDragRightGoRL;		
 							nDrag5.stopNode(isStop);
 							break;
 					}
@@ -1295,7 +1295,7 @@ public class NodeController : ConcertController{
 			//すでに出現したノードの場合
 			if(m_isNodePlaying[i])
 			{
-				UISprite sprite = (UISprite)m_nodeSpriteObj[i].GetComponent("UISprite") as UISprite;
+				UISprite sprite = m_nodeSpriteObj[i].GetComponent("UISprite") as UISprite;
 				//ノードのタイプ別に処理を行う
 				switch(m_musicList[m_playMusicNum].m_nodeList[i].node_type)
 				{
@@ -1304,7 +1304,7 @@ public class NodeController : ConcertController{
 					break;
 				case 1:
 					sprite.spriteName = "game_node_feverL";
-					NodeTabLong	nTabLong = (NodeTabLong)m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
+					NodeTabLong	nTabLong = m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
 					nTabLong.getNodeTabLongLineObj().GetComponent<UISprite>().spriteName = "game_node_fever_long_line";
 					break;
 				case 2:
@@ -1350,7 +1350,7 @@ public class NodeController : ConcertController{
 			//すでに出現したノードの場合
 			if(m_isNodePlaying[i])
 			{
-				UISprite sprite = (UISprite)m_nodeSpriteObj[i].GetComponent("UISprite") as UISprite;
+				UISprite sprite = m_nodeSpriteObj[i].GetComponent("UISprite") as UISprite;
 				//ノードのタイプ別に処理を行う
 				switch(m_musicList[m_playMusicNum].m_nodeList[i].node_type)
 				{
@@ -1359,7 +1359,7 @@ public class NodeController : ConcertController{
 					break;
 				case 1:
 					sprite.spriteName = "game_node_long";
-					NodeTabLong	nTabLong = (NodeTabLong)m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
+					NodeTabLong	nTabLong = m_nodeSpriteObj[i].GetComponent("NodeTabLong") as NodeTabLong;
 					GameObject go = nTabLong.getNodeTabLongLineObj();
 					if(go != null){
 						go.GetComponent<UISprite>().spriteName = "game_node_long_line";
@@ -1600,7 +1600,7 @@ public class NodeController : ConcertController{
 		//演出用
 		//前回の判定テキストを削除して新しく生成する
 		Destroy(m_saveGudgeText);
-		m_saveGudgeText = (GameObject)NGUITools.AddChild(	m_gudgeUIObj_Text,
+		m_saveGudgeText = NGUITools.AddChild(	m_gudgeUIObj_Text,
 															m_gudgeTextPrefab[gudgeVal]);
 		
 		//コンボがある場合はコンボ数を表示する
@@ -1616,10 +1616,10 @@ public class NodeController : ConcertController{
 			for(int i = 0;i < str.Length;i ++)
 			{
 				//生成した要素を保存しておく親は一つで子供が複数になることになる
-				m_saveComboText[i] = (GameObject)NGUITools.AddChild(	m_gudgeUIObj_Combo,
+				m_saveComboText[i] = NGUITools.AddChild(	m_gudgeUIObj_Combo,
 																		m_gudgeComboTextPrefab);
 				//スプライトの幅のリサイズ処理を行う
-				UISprite	spr = (UISprite)m_saveComboText[i].GetComponent("UISprite") as UISprite;
+				UISprite	spr = m_saveComboText[i].GetComponent("UISprite") as UISprite;
 				spr.SetDimensions (70,114);
 
 				//スプライト画像の横幅を格納しておく
@@ -1716,12 +1716,12 @@ public class NodeController : ConcertController{
 
 		//曲のラベルをリザルト画面にセットする
 		Transform	tran = m_resultWindow.transform.FindChild("Offset/27_Label_text_musicName");
-		UILabel	label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		UILabel	label = tran.GetComponent("UILabel") as UILabel;
 		label.text = Subtitle.SetSongName(m_musicList[m_playMusicNum].music_id);
 
 		//曲の難易度をリザルト画面にセットする
 		tran = m_resultWindow.transform.FindChild("Offset/28_Sprite_musicDifficulty/Label_text_musicDifficulty");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		string	diffString = string.Empty;
 		if(Initializer.m_nowPlayGlobalID.Substring(12,1) == "1")
 		{
@@ -1735,7 +1735,7 @@ public class NodeController : ConcertController{
 
 		//リザルト画面のランク表示用
 		tran = m_resultWindow.transform.FindChild("Offset/5_Sprite_rankMark");
-		UISprite	rank = (UISprite)tran.GetComponent("UISprite") as UISprite;
+		UISprite	rank = tran.GetComponent("UISprite") as UISprite;
 		//ランク判定	現在獲得したスコア / 可能な楽曲の最大スコア
 		float	rankMark = (float)m_nowScore / (float)m_nodeTotalScore_Max;
 
@@ -1768,24 +1768,24 @@ public class NodeController : ConcertController{
 		
 		//各判定の回数をリザルト画面に書き込む
 		tran = m_resultWindow.transform.FindChild("Offset/15_LabelOffset/0_NumPerfect");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		label.text = m_countPerfect.ToString();
 		tran = m_resultWindow.transform.FindChild("Offset/15_LabelOffset/1_NumGreat");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		label.text = m_countGreat.ToString();
 		tran = m_resultWindow.transform.FindChild("Offset/15_LabelOffset/2_NumGood");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		label.text = m_countGood.ToString();
 		tran = m_resultWindow.transform.FindChild("Offset/15_LabelOffset/3_NumBad");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		label.text = m_countBad.ToString();
 		tran = m_resultWindow.transform.FindChild("Offset/15_LabelOffset/4_NumMiss");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		label.text = m_countMiss.ToString();
 		
 		//達成した一番のスコアをリザルト画面にセットする
 		tran = m_resultWindow.transform.FindChild("Offset/9_Label_text_Num");
-		label = (UILabel)tran.GetComponent("UILabel") as UILabel;
+		label = tran.GetComponent("UILabel") as UILabel;
 		string str = m_bestScore.ToString();
 		string str_Comma = string.Empty;
 		for( int i=0 ; i < str.Length ; ++i )
@@ -1836,9 +1836,9 @@ public class NodeController : ConcertController{
 		{
 			
 			GameObject	go;
-			go = (GameObject)NGUITools.AddChild(	tran.gameObject,
+			go = NGUITools.AddChild(	tran.gameObject,
 													m_resultComboFeverNumPrefab);
-			comboSpr = (UISprite)go.GetComponent("UISprite") as UISprite;
+			comboSpr = go.GetComponent("UISprite") as UISprite;
 
 			//挿入する数値を取り出す
 			string	numStr = comboStr.Substring(comboStr.Length - i - 1 , 1);
@@ -1946,9 +1946,9 @@ public class NodeController : ConcertController{
 		for(int i = 0;i < str.Length;i ++)
 		{
 			
-			go = (GameObject)NGUITools.AddChild(	parent,
+			go = NGUITools.AddChild(	parent,
 													NumPrefab);
-			uiSprite = (UISprite)go.GetComponent("UISprite") as UISprite;
+			uiSprite = go.GetComponent("UISprite") as UISprite;
 			
 			//挿入する数値を取り出す
 			sprStr = str.Substring(str.Length - i - 1 , 1);
@@ -1973,9 +1973,9 @@ public class NodeController : ConcertController{
 			if(i % 3 == 2 && i != str.Length - 1)
 			{
 				//追加してコンマを入れる
-				go = (GameObject)NGUITools.AddChild(	parent,
+				go = NGUITools.AddChild(	parent,
 													commaPrefab);
-				uiSprite = (UISprite)go.GetComponent("UISprite") as UISprite;
+				uiSprite = go.GetComponent("UISprite") as UISprite;
 				spriteWidth_Plus += uiSprite.width;
 				
 				//コンマが入った場合は半分の量ずつずらしていく
@@ -1997,7 +1997,7 @@ public class NodeController : ConcertController{
 		audio.volume = 1f;
 		for(int i = 0;i < m_characters.Length;i ++)
 		{
-			ConcertCharacter	script = (ConcertCharacter)m_characters[i].GetComponent<ConcertCharacter>();
+			ConcertCharacter	script = m_characters[i].GetComponent<ConcertCharacter>();
 			script.setPlayTex(true);
 		}
 	}
@@ -2009,7 +2009,7 @@ public class NodeController : ConcertController{
 		{
 			ConcertCharacter	script;
 			//キャラクターに設定されているクラスを取得する
-			script = (ConcertCharacter)m_characters[i].GetComponent<ConcertCharacter>();
+			script = m_characters[i].GetComponent<ConcertCharacter>();
 			//全てのキャラクターに演出をかける
 			script.setDisTex(false,true);
 		}
@@ -2039,7 +2039,7 @@ public class NodeController : ConcertController{
 
 		//前回生成したスプライトオブジェクトを削除しておく
 		Destroy(m_saveGudgeText);
-		m_saveGudgeText = (GameObject)NGUITools.AddChild(	m_gudgeUIObj_Text,
+		m_saveGudgeText = NGUITools.AddChild(	m_gudgeUIObj_Text,
 															m_gudgeTextPrefab[4]);
 
 		m_playLifeVal += m_cf_playLifeValueOnce_Miss;
@@ -2064,7 +2064,7 @@ public class NodeController : ConcertController{
 	{
 		ConcertCharacter	script;
 		//キャラクターに設定されているクラスを取得する
-		script = (ConcertCharacter)m_characters[index].GetComponent<ConcertCharacter>();
+		script = m_characters[index].GetComponent<ConcertCharacter>();
 		
 		script.setFeverState(1);
 
@@ -2149,9 +2149,9 @@ public class NodeController : ConcertController{
 
 		for(int i = 0;i < m_num.Length;i ++)
 		{
-			m_feverCountObjSave[i] = (GameObject)NGUITools.AddChild(	tran.gameObject,
+			m_feverCountObjSave[i] = NGUITools.AddChild(	tran.gameObject,
 																		m_gudgeUIObj_FeverPrefab);
-			UISprite	uiSprite = (UISprite)m_feverCountObjSave[i].GetComponent("UISprite") as UISprite;
+			UISprite	uiSprite = m_feverCountObjSave[i].GetComponent("UISprite") as UISprite;
 
 			//スプライト画像の横幅を格納しておく
 			float	spriteWidth = uiSprite.width;
@@ -2176,7 +2176,7 @@ public class NodeController : ConcertController{
 		//曲の経過ゲージの色をフィーバー用に変更する
 		UISprite sprite = null;
 		Transform tran2 = m_musicTimeBar.transform.FindChild("Foreground");
-		sprite = (UISprite)tran2.GetComponent("UISprite") as UISprite;
+		sprite = tran2.GetComponent("UISprite") as UISprite;
 		sprite.color = new Color32(0x03,0x76,0xf1,0xff);
 
 		//フィーバーゲージを非表示にする
@@ -2187,7 +2187,7 @@ public class NodeController : ConcertController{
 
 		//フィーバータイムのゲージを有効にしておく
 		tran = m_feverUI.transform.FindChild("ForegroundFever");
-		sprite = (UISprite)tran.GetComponent("UISprite") as UISprite;
+		sprite = tran.GetComponent("UISprite") as UISprite;
 		sprite.enabled = true;
 
 		//フィーバーに入ったタイミングを取得してフィーバー開始の時間を取得しておく
@@ -2235,7 +2235,7 @@ public class NodeController : ConcertController{
 		//通常時の曲の経過ゲージ
 		UISprite	sprite = null;
 		Transform	tran = m_musicTimeBar.transform.FindChild("Foreground");
-		sprite = (UISprite)tran.GetComponent("UISprite") as UISprite;
+		sprite = tran.GetComponent("UISprite") as UISprite;
 		sprite.color = new Color32(0xfe,0x8e,0x16,0xff);
 		
 		//フィーバーゲージの表示
@@ -2246,7 +2246,7 @@ public class NodeController : ConcertController{
 		
 		//フィーバータイムのゲージ
 		tran = m_feverUI.transform.FindChild("ForegroundFever");
-		sprite = (UISprite)tran.GetComponent("UISprite") as UISprite;
+		sprite = tran.GetComponent("UISprite") as UISprite;
 		//フィーバーゲージを非アクティブにする
 		sprite.enabled = false;
 		//フィーバーゲージを初期化する
@@ -2320,7 +2320,7 @@ public class NodeController : ConcertController{
 		{
 			ConcertCharacter	script;
 			//キャラクターに設定されているクラスを取得する
-			script = (ConcertCharacter)m_characters[i].GetComponent<ConcertCharacter>();
+			script = m_characters[i].GetComponent<ConcertCharacter>();
 			script.setDisTex(true,false);
 		}
 
@@ -2351,7 +2351,7 @@ public class NodeController : ConcertController{
 		{
 			ConcertCharacter	script;
 			//キャラクターに設定されているクラスを取得する
-			script = (ConcertCharacter)m_characters[i].GetComponent<ConcertCharacter>();
+			script = m_characters[i].GetComponent<ConcertCharacter>();
 			script.setCheerTex(true,false);
 		}
 

@@ -126,9 +126,9 @@ public class NodeController_NodeMode : ViewController {
 			
 			// 取得現在的 mm:ss:ms
 			playTime = System.TimeSpan.FromMilliseconds(nodePlayTime);
-		 	int minutes = (int) playTime.Minutes;
-			int seconds = (int) playTime.Seconds; 
-			int milliseconds = (int) playTime.Milliseconds / 10; 
+		 	int minutes = playTime.Minutes;
+			int seconds = playTime.Seconds; 
+			int milliseconds = playTime.Milliseconds / 10; 
 			
 			string minutesString = minutes.ToString();
 			string secondsString = seconds.ToString();
@@ -460,9 +460,9 @@ public class NodeController_NodeMode : ViewController {
 	
 	public string changeTimeNumToTimeStr(long time) {
 	    System.TimeSpan t = System.TimeSpan.FromMilliseconds(time);
-		int minutes = (int) t.Minutes;
-		int seconds = (int) t.Seconds; 
-		int milliseconds = (int) t.Milliseconds / 10; 
+		int minutes = t.Minutes;
+		int seconds = t.Seconds; 
+		int milliseconds = t.Milliseconds / 10; 
 		
 		string minutesString = minutes.ToString();
 		string secondsString = seconds.ToString();
