@@ -32,12 +32,12 @@ public class ConcertController : Initializer {
 	[HideInInspector]
 	public const float m_cf_gudgeLimitAlpha = 0.50f;
 	//
-	// NodeBar.cs -> PushBar -> m_pushBarLimit
+	// NodeLongLine.cs -> pushBar: the height below which a held long note misses
 	//
 	[HideInInspector]
 	public const float m_cfPushBarLimit = -250f;
 	//
-	// NodeBar.cs -> PushBar -> m_pushBarMoveSpeed
+	// NodeLongLine.cs -> pushBar: how fast the bar shrinks while held
 	//
 	[HideInInspector]
 	public const float m_cfPushBarSpeed = 500f;

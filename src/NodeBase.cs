@@ -53,8 +53,8 @@ public class NodeBase : MonoBehaviour
 			m_nowScreenSizeX = Screen.width;
 			m_nowScreenSizeY = Screen.height;
 			// Ratios from the actual screen to a 1920x1080 base, e.g. 0.667 on a 2880-wide screen.
-			m_baseAndNowScreenRatioX = 1920.0f / m_nowScreenSizeX;
-			m_baseAndNowScreenRatioY = 1080.0f / m_nowScreenSizeY;				
+			m_baseAndNowScreenRatioX = ViewController.m_baseScreenSizeX / m_nowScreenSizeX;
+			m_baseAndNowScreenRatioY = ViewController.m_baseScreenSizeY / m_nowScreenSizeY;				
 			// The drop target uses the X ratio for both axes, so it scales with width. For
 			// example, 1280x720 gives ratio 1.5 and a target of -(720*1.5) = -1080, and 2048x1536
 			// gives 0.9375 and -1440.

@@ -150,7 +150,7 @@ public class NodeController : ConcertController{
 	//フィーバーゲージのゲージ処理用
 	private	float[]		m_feverFullValArray = new float[4];
 	//ライフゲージのゲージ処理用
-	private	float		m_playLifeVal = 0.5f;
+	private	float		m_playLifeVal = m_cf_playStartLifeValue;
 
 	//最後に出現したコンボのスプライトGObjを入れ込む
 	private	GameObject[]	m_saveComboText = new GameObject[4];
@@ -349,7 +349,7 @@ public class NodeController : ConcertController{
 		audio.clip = m_playMusic;
 
 		//ライフゲージを50%にしておく
-		m_playLifeVal = 0.5f;
+		m_playLifeVal = m_cf_playStartLifeValue;
 		m_gaugeUISprite_Life.fillAmount = m_playLifeVal;
 
 		//楽曲経過タイムをリセットしておく
@@ -434,11 +434,11 @@ public class NodeController : ConcertController{
 		//ノーツの判定フラグを取得しておく
 		m_isNodePlaying = new bool[m_musicList[m_playMusicNum].m_nodeList.Length];
 		//最大スコアをノーツ全体の数で割って基礎値を出す
-		m_nodeOnceScore_Perfect			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  *		1f);
+		m_nodeOnceScore_Perfect			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * m_cf_nodeOnceScoreRatio_Perfect);
 		m_nodeOnceScore_Great			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * m_cf_nodeOnceScoreRatio_Great);
 		m_nodeOnceScore_Good			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * m_cf_nodeOnceScoreRatio_Good);
-		m_nodeOnceScore_Bad				= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * 0.4f);
-		m_nodeOnceScore_Miss			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * 0f);
+		m_nodeOnceScore_Bad				= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * m_cf_nodeOnceScoreRatio_Bad);
+		m_nodeOnceScore_Miss			= (int)(m_ci_nodeTotalScoreMax / m_nodeSpriteObj.Length  * m_cf_nodeOnceScoreRatio_Miss);
 
 		//ノーツのスプライト配列数をちゃんと生成する
 		for(int i = 0;i < m_nodeSpriteObj.Length;i ++)
@@ -627,7 +627,7 @@ public class NodeController : ConcertController{
 		
 		//最大スコアは 基礎点 + フィーバー演出時加算点 + コンボ基礎点　+　コンボボーナス加算点
 		m_nodeTotalScore_Max = 0;
-		m_nodeTotalScore_Max = System.Convert.ToInt32(240000f + m_nodeTotalFeverScoreMax + 80000f + comboValue);
+		m_nodeTotalScore_Max = System.Convert.ToInt32(m_ci_nodeTotalScoreMax + m_nodeTotalFeverScoreMax + m_cf_comboScoreValueBase + comboValue);
 		//最大スコアを出力
 		if(Debug.isDebugBuild)
 		{
@@ -883,7 +883,7 @@ public class NodeController : ConcertController{
 					TimeSpan	timeNow = new TimeSpan(time.Ticks);
 					//現在の時間 - ノート開始時間 + ノーツの速度による補正 + 100 + シンク同期の微調整
 					long	lTime = (long)((long)timeNow.TotalMilliseconds - m_NodeStartTime + 
-											(float)m_musicList[m_playMusicNum].m_nodeList[i].speed * m_cf_feverDefenseTime + 
+											m_musicList[m_playMusicNum].m_nodeList[i].speed * 1000f + 
 											100f + Initializer.m_nowSyncValue);
 					//現在の時間がノーツの出現時間を超えていた場合
 					if(lTime >= m_musicList[m_playMusicNum].m_nodeList[i].time_num)
@@ -1130,15 +1130,15 @@ public class NodeController : ConcertController{
 				DateTime	startTime		= DateTime.Now;
 				TimeSpan	timeNow			= new TimeSpan(startTime.Ticks);
 				//経過秒数を求めて処理を行う
-				m_NodeStartTime				= (long)timeNow.TotalMilliseconds  - (long)((3f - m_startCountTimer) * m_cf_feverDefenseTime);
+				m_NodeStartTime				= (long)timeNow.TotalMilliseconds  - (long)((3f - m_startCountTimer) * 1000f);
 
 			}else // 1回楽曲が始められていた
 			if(m_isCountStart == 2)
 			{
 				//カウントダウンに使われている値を直接演算処理に渡して調整する
-				m_NodeStartTime				= m_NodeStartTime - (long)((3f - m_startCountTimer) * m_cf_feverDefenseTime);		
-				m_NodePauseTime				= m_NodePauseTime - (long)((3f - m_startCountTimer) * m_cf_feverDefenseTime);
-				m_feverPauseTime			= m_feverPauseTime - (long)((3f - m_startCountTimer) * m_cf_feverDefenseTime);
+				m_NodeStartTime				= m_NodeStartTime - (long)((3f - m_startCountTimer) * 1000f);		
+				m_NodePauseTime				= m_NodePauseTime - (long)((3f - m_startCountTimer) * 1000f);
+				m_feverPauseTime			= m_feverPauseTime - (long)((3f - m_startCountTimer) * 1000f);
 			}
 		}
 	}
@@ -1413,12 +1413,12 @@ public class NodeController : ConcertController{
 		if(isPosGudge)
 		{
 			//ノードのヒット位置が判定ライン付近の場合(Perfect判定を行う)
-			if(	(val <= m_nodeDownScreenPosY + 20f && val >= m_nodeDownScreenPosY) ||
+			if(	(val <= m_nodeDownScreenPosY + m_cf_nodePosJudge_Perfect && val >= m_nodeDownScreenPosY) ||
 				m_isFeverMode)
 			{
 				gudgeVal	= 0;
 				gudgeScore	= m_nodeOnceScore_Perfect;
-				lifeVal		= 0.02f;
+				lifeVal		= m_cf_playLifeValueOnce_Perfect;
 				m_countPerfect ++;
 				if(m_isFeverMode)
 				{
@@ -1427,15 +1427,15 @@ public class NodeController : ConcertController{
 				}
 			} else
 			//ノードのヒット位置がPerfect　と　Great　の間 (Great判定を行う)
-			if(	(val <= m_nodeDownScreenPosY + 40f && val > (m_nodeDownScreenPosY + 20f)))
+			if(	(val <= m_nodeDownScreenPosY + m_cf_nodePosJudge_Great && val > (m_nodeDownScreenPosY + m_cf_nodePosJudge_Perfect)))
 			{
 				gudgeVal	= 1;
 				gudgeScore	= m_nodeOnceScore_Great;
-				lifeVal		= 0.01f;
+				lifeVal		= m_cf_playLifeValueOnce_Great;
 				m_countGreat ++;
 			} else
 			//ノードのヒット位置がGreat　と　Good　の間 (Good判定を行う)
-			if(	(val <= m_nodeDownScreenPosY + 80f && val > (m_nodeDownScreenPosY + 40f)))
+			if(	(val <= m_nodeDownScreenPosY + m_cf_nodePosJudge_Good && val > (m_nodeDownScreenPosY + m_cf_nodePosJudge_Great)))
 			{
 				gudgeVal	= 2;
 				gudgeScore	= m_nodeOnceScore_Good;
@@ -1443,7 +1443,7 @@ public class NodeController : ConcertController{
 				m_countGood ++;
 			} else
 			//ノードのヒット位置がGood　と　Bad　の間 (Bad判定を行う)
-			if(	(val <= m_nodeDownScreenPosY + 160f && val > (m_nodeDownScreenPosY + 80f)))
+			if(	(val <= m_nodeDownScreenPosY + m_cf_nodePosJudge_Bad && val > (m_nodeDownScreenPosY + m_cf_nodePosJudge_Good)))
 			{
 				gudgeVal	= 3;
 				gudgeScore	= m_nodeOnceScore_Bad;
@@ -1465,11 +1465,11 @@ public class NodeController : ConcertController{
 				val = 1f;
 			}
 			//判定値が9割以上
-			if(	val >= 0.9f)
+			if(	val >= m_cf_nodeAlphaJudge_Perfect)
 			{
 				gudgeVal	= 0;
 				gudgeScore	= m_nodeOnceScore_Perfect;
-				lifeVal		= 0.02f;
+				lifeVal		= m_cf_playLifeValueOnce_Perfect;
 				m_countPerfect ++;
 				if(m_isFeverMode)
 				{
@@ -1478,17 +1478,17 @@ public class NodeController : ConcertController{
 				}
 			} else
 			//判定値がGreatとPerfectの間
-			if(	((val < 0.9f) &&
+			if(	((val < m_cf_nodeAlphaJudge_Perfect) &&
 				(val >= m_cf_nodeAlphaJudge_Great)))
 			{
 				gudgeVal	= 1;
 				gudgeScore	= m_nodeOnceScore_Great;
-				lifeVal		= 0.01f;
+				lifeVal		= m_cf_playLifeValueOnce_Great;
 				m_countGreat ++;
 			} else
 			//判定値がGreat　と　Good　の間
 			if(	(val < m_cf_nodeAlphaJudge_Great &&
-				(val >= 0.7f)))
+				(val >= m_cf_nodeAlphaJudge_Good)))
 			{
 				gudgeVal	= 2;
 				gudgeScore	= m_nodeOnceScore_Good;
@@ -1496,8 +1496,8 @@ public class NodeController : ConcertController{
 				m_countGood ++;
 			} else
 			//判定値がGood　と　5割の間
-			if(	((val < 0.7f) &&
-				(val >= 0.5f)))
+			if(	((val < m_cf_nodeAlphaJudge_Good) &&
+				(val >= m_cf_nodeAlphaJudge_Bad)))
 			{
 				gudgeVal	= 3;
 				gudgeScore	= m_nodeOnceScore_Bad;
@@ -1548,11 +1548,11 @@ public class NodeController : ConcertController{
 						break;
 					case 1:
 						//フィーバーゲージの加算処理
-						m_feverFullValArray[m_feverFullCountNow] += 0.02f;
+						m_feverFullValArray[m_feverFullCountNow] += m_cf_getOnceFeverGauge_Great;
 						break;
 					case 2:
 						//フィーバーゲージの加算処理
-						m_feverFullValArray[m_feverFullCountNow] += 0.01f;
+						m_feverFullValArray[m_feverFullCountNow] += m_cf_getOnceFeverGauge_Good;
 						break;
 				}
 			}
@@ -1683,7 +1683,7 @@ public class NodeController : ConcertController{
 		}
 
 		//perfect*2 と great*1を足して、ノーツの全体数*2で割り、80000をかける
-		m_nodeTotalScore_ComboBase = System.Convert.ToInt32((float)(m_countPerfect * 2 + m_countGreat * 1) / (float)m_nodeSpriteObj.Length / 2 * 80000f);
+		m_nodeTotalScore_ComboBase = System.Convert.ToInt32((float)(m_countPerfect * 2 + m_countGreat * 1) / (float)m_nodeSpriteObj.Length / 2 * m_cf_comboScoreValueBase);
 		//現スコア
 		m_nowScore = m_nodeTotalScore_Normal + m_nodeTotalScore_Fever + m_nodeTotalScore_ComboBase + m_nodeTotalScore_ComboAdd;
 
@@ -1742,17 +1742,17 @@ public class NodeController : ConcertController{
 		//保存用のランク値
 		int		rankMarkInt = 0;
 
-		if(rankMark >= 0.9f)
+		if(rankMark >= m_cf_resultScoreRankMark_S)
 		{
 			rank.spriteName = "result_rankMark_S";
 			rankMarkInt = 5;
 		}else
-		if(rankMark < 0.9f && rankMark >= 0.7f)
+		if(rankMark < m_cf_resultScoreRankMark_S && rankMark >= m_cf_resultScoreRankMark_A)
 		{
 			rank.spriteName = "result_rankMark_A";
 			rankMarkInt = 4;
 		}else
-		if(rankMark < 0.7f && rankMark >= 0.4f)
+		if(rankMark < m_cf_resultScoreRankMark_A && rankMark >= m_cf_resultScoreRankMark_B)
 		{
 			rank.spriteName = "result_rankMark_B";
 			rankMarkInt = 3;

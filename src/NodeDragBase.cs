@@ -49,7 +49,7 @@ public class NodeDragBase : NodeBase {
 			m_lastTouchPos = new Vector2((UICamera.lastTouchPosition.x * m_baseAndNowScreenRatioX) - m_panelEffectOffset.x, (UICamera.lastTouchPosition.y * m_baseAndNowScreenRatioY) - m_panelEffectOffset.y);
 		}
 		else {
-			m_lastTouchPos = new Vector2((UICamera.lastTouchPosition.x * m_baseAndNowScreenRatioX) + m_panelEffectOffset.x - 1920, (UICamera.lastTouchPosition.y * m_baseAndNowScreenRatioY) - m_panelEffectOffset.y);
+			m_lastTouchPos = new Vector2((UICamera.lastTouchPosition.x * m_baseAndNowScreenRatioX) + m_panelEffectOffset.x - ViewController.m_baseScreenSizeX, (UICamera.lastTouchPosition.y * m_baseAndNowScreenRatioY) - m_panelEffectOffset.y);
 		}
 	}
 	
@@ -57,7 +57,7 @@ public class NodeDragBase : NodeBase {
 		// 牆壁 受擊後的 Render Sprite 背景
 		m_nodeControllerScript.pushNodeBaseSpeaker(m_nodeInfo.pos_no, m_nodeInfo.node_no);
 		
-		if(m_twAlp.value < 0.5f) {// 為 MISS
+		if(m_twAlp.value < ConcertController.m_cf_gudgeLimitAlpha) {// 為 MISS
 			missNodeRenderText();
 			enabled = false;
 			Destroy(gameObject);
@@ -72,7 +72,7 @@ public class NodeDragBase : NodeBase {
 		        m_effectObj.transform.localPosition = new Vector3(6.0f, -98.0f, 0);
 			}
 			else {
-				m_saveClickPos = new Vector2((UICamera.lastTouchPosition.x * m_baseAndNowScreenRatioX) + m_panelEffectOffset.x - 1920, (UICamera.lastTouchPosition.y * m_baseAndNowScreenRatioY) - m_panelEffectOffset.y);
+				m_saveClickPos = new Vector2((UICamera.lastTouchPosition.x * m_baseAndNowScreenRatioX) + m_panelEffectOffset.x - ViewController.m_baseScreenSizeX, (UICamera.lastTouchPosition.y * m_baseAndNowScreenRatioY) - m_panelEffectOffset.y);
 				
 				m_effectObj = AddChildeffectPrefab();
 		        m_effectObj.transform.localPosition = new Vector3(-6.0f, -98.0f, 0);

@@ -45,12 +45,12 @@ public class NodeLongLine : NodeTabLong {
 			// 推桿往下縮在畫面內
 			UISprite pushBar = (UISprite) GetComponent("UISprite");
 			
-			transform.localPosition = new Vector3(0.0f, Mathf.Round(transform.localPosition.y - (Time.deltaTime * 500)/2), 0.0f);
-			pushBar.SetDimensions(pushBar.width, Mathf.RoundToInt(pushBar.height - (int) (Time.deltaTime * 500)));
+			transform.localPosition = new Vector3(0.0f, Mathf.Round(transform.localPosition.y - (Time.deltaTime * ConcertController.m_cfPushBarSpeed)/2), 0.0f);
+			pushBar.SetDimensions(pushBar.width, Mathf.RoundToInt(pushBar.height - (int) (Time.deltaTime * ConcertController.m_cfPushBarSpeed)));
 		
 			m_fPushBarScaleY = pushBar.height;
 			
-			if(m_fPushBarScaleY <= 0 && m_fPushBarScaleY >= -250) {
+			if(m_fPushBarScaleY <= 0 && m_fPushBarScaleY >= ConcertController.m_cfPushBarLimit) {
 				// 級距在有效範圍內
 				m_fPushBarScaleY = (-1) * m_fPushBarScaleY;
 				
@@ -58,7 +58,7 @@ public class NodeLongLine : NodeTabLong {
 					pushBar.enabled = false;
 				}
 			}
-			else if(m_fPushBarScaleY < -250) {
+			else if(m_fPushBarScaleY < ConcertController.m_cfPushBarLimit) {
 				// 超過級距 : Miss
 				if(Debug.isDebugBuild) {
 					Debug.Log("_________________________________________________________________ : " + m_fPushBarScaleY);

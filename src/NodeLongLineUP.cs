@@ -27,7 +27,7 @@ public class NodeLongLineUP : NodeLongLine {
 			m_twAlp.StopAllCoroutines();
 			
 			// 推桿往下縮在畫面內
-			transform.localPosition = new Vector3(0.0f, Mathf.Round(transform.localPosition.y - (Time.deltaTime * 500)), 0.0f);
+			transform.localPosition = new Vector3(0.0f, Mathf.Round(transform.localPosition.y - (Time.deltaTime * ConcertController.m_cfPushBarSpeed)), 0.0f);
 		}
 	}
 	

@@ -80,7 +80,7 @@ public class NodeTab : NodeBase {
 			
 		//----------------------
 		// ボタンをタッチしてなかったら消す 
-		if( 0.5f > m_twAlp.value ){
+		if( ConcertController.m_cf_gudgeLimitAlpha > m_twAlp.value ){
 			missNodeRenderText();
 			Destroy( gameObject );
 			return;

@@ -146,7 +146,7 @@ public class NodeTabLong : NodeBase {
 
 			//----------------------
 			// ボタンをタッチしてなかったら消す
-			if( 0.5f > m_saveClicktwAlp ){
+			if( ConcertController.m_cf_gudgeLimitAlpha > m_saveClicktwAlp ){
 				missNodeRenderText();
 				Destroy( this.gameObject );
 				Destroy( m_nodeTabLongLineObj );
