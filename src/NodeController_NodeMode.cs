@@ -314,8 +314,7 @@ public class NodeController_NodeMode : ViewController {
 		UIInput inputScript = m_inputBox_Bpm.GetComponent<UIInput>();
 		
 		int bpm = System.Convert.ToInt32(inputScript.label.text);
-		float dQuantizeTime = 30000f/bpm;
-		m_quantizeTime = dQuantizeTime;
+		m_quantizeTime = 30000f/bpm;
 	
 		quantizeButton();
 
@@ -326,8 +325,7 @@ public class NodeController_NodeMode : ViewController {
 		UIInput inputScript = m_inputBox_Bpm.GetComponent<UIInput>();
 		
 		int bpm = System.Convert.ToInt32(inputScript.label.text);
-		float dQuantizeTime = 15000f/bpm;
-		m_quantizeTime = dQuantizeTime;
+		m_quantizeTime = 15000f/bpm;
 	
 		quantizeButton();
 

@@ -171,7 +171,7 @@ public class NodeTabLong : NodeBase {
 
 			NodeLongLine _NodeLongLine 	= m_nodeTabLongLineObj.GetComponent( "NodeLongLine" ) as NodeLongLine;
 			// ロングバーのほうで、座標変えながらエフェクトを送るのでこのゲームオブジェクトをセットする
-			_NodeLongLine.setNodeTabLongObj( base.gameObject );
+			_NodeLongLine.setNodeTabLongObj( gameObject );
 			_NodeLongLine.setNodeTabLongEffectObj( m_effectObj );
 			_NodeLongLine.setNodeTabLongEffectSparkObj( m_effectSparkObj );
 

@@ -78,8 +78,7 @@ public class ViewController : MonoBehaviour {
 		
 		//セーブする
 		StreamWriter sw = File.CreateText(fileName);
-		string s = "text datas";
-		sw.WriteLine(s);
+		sw.WriteLine("text datas");
 		sw.Close();
 	}
 	
