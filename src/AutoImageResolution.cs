@@ -16,9 +16,9 @@ public class AutoImageResolution : MonoBehaviour {
 			sprite.SetDimensions(this.m_width, this.m_height);
 		}
 		
-		BoxCollider BoxCollider = GetComponent<BoxCollider>();
-		if(BoxCollider != null){
-			BoxCollider.size = new Vector3(this.m_width, this.m_height, 1);
+		BoxCollider boxCollider = GetComponent<BoxCollider>();
+		if(boxCollider != null){
+			boxCollider.size = new Vector3(this.m_width, this.m_height, 1);
 		}
 	}
 	

@@ -226,9 +226,9 @@ public class CharMove : MonoBehaviour {
 	}
 
 //	ShowMsgBox => 1개의 메세지를 보여줌.
-	public void ShowMsgBox(int n)
+	public void ShowMsgBox(int txtType)
 	{
-		StartCoroutine("ShowBox", n);
+		StartCoroutine("ShowBox", txtType);
 	}
 
 	IEnumerator ShowBox(int txtType)

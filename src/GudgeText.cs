@@ -25,9 +25,9 @@ public class GudgeText : MonoBehaviour {
 	// Tweenのポジションアニメーションを作成する
 	//
 	public void startTweenPosition(Vector3 from, Vector3 to) {
-		TweenPosition obj = TweenPosition.Begin(this.gameObject, 1f, to);
-		obj.from = from;
-		obj.to = to;
+		TweenPosition tween = TweenPosition.Begin(this.gameObject, 1f, to);
+		tween.from = from;
+		tween.to = to;
 	}
 
 }

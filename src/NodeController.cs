@@ -338,8 +338,8 @@ public class NodeController : ConcertController{
 			//まず最初に数値を全て零にする
 			foreach(GameObject go in m_debugNodeNum)
 			{
-				UILabel name = go.GetComponent("UILabel") as UILabel;
-				name.text = "0";
+				UILabel label = go.GetComponent("UILabel") as UILabel;
+				label.text = "0";
 			}
 		}
 
@@ -602,15 +602,15 @@ public class NodeController : ConcertController{
 		}
 
 		//1秒あたりのノーツ数
-		float	num = (float)m_nodeSpriteObj.Length / m_playMusic.length;
+		float	notesPerSecond = (float)m_nodeSpriteObj.Length / m_playMusic.length;
 		m_nodeTotalFeverScoreMax = 0f;
 		//キャラクターの人数分のフィーバー加算点を合計する
 		for(int i = 0;i < m_characters.Length;i ++)
 		{
-			m_nodeTotalFeverScoreMax += num * 7 * (m_nodeOnceScore_Perfect * m_feverModeScoreMultiple_Array[i]);
+			m_nodeTotalFeverScoreMax += notesPerSecond * 7 * (m_nodeOnceScore_Perfect * m_feverModeScoreMultiple_Array[i]);
 		}
 		//楽曲の長さに応じて補正する
-		m_nodeTotalFeverScoreMax *= (m_playMusic.length / ((25 / num) * m_characters.Length + 7 * m_characters.Length));
+		m_nodeTotalFeverScoreMax *= (m_playMusic.length / ((25 / notesPerSecond) * m_characters.Length + 7 * m_characters.Length));
 		
 		//コンボボーナス点を取得しておく
 		int	 comboValue = 0;
@@ -2140,14 +2140,14 @@ public class NodeController : ConcertController{
 		//フィーバータイム用のGudgeタイトルを演出する
 		m_gudgeUIObj_Fever.SetActive(true);
 
-		string m_num = m_feverModeScoreMultiple_Array[m_feverChanceCountNow - 1].ToString();
+		string multipleStr = m_feverModeScoreMultiple_Array[m_feverChanceCountNow - 1].ToString();
 		Transform tran = m_gudgeUIObj_Fever.transform.FindChild("Offset/NumPos");
 		for(int i = 0;i < m_feverCountObjSave.Length;i ++)
 		{
 			Destroy(m_feverCountObjSave[i]);
 		}
 
-		for(int i = 0;i < m_num.Length;i ++)
+		for(int i = 0;i < multipleStr.Length;i ++)
 		{
 			m_feverCountObjSave[i] = NGUITools.AddChild(	tran.gameObject,
 																		m_gudgeUIObj_FeverPrefab);
@@ -2160,7 +2160,7 @@ public class NodeController : ConcertController{
 			float	spriteHalfWidth = (spriteWidth / 2);
 			
 			//数値を渡して中心になるように再配置する
-			float	wposX = spriteHalfWidth * (m_num.Length - 1) - i * spriteWidth;
+			float	wposX = spriteHalfWidth * (multipleStr.Length - 1) - i * spriteWidth;
 			m_feverCountObjSave[i].transform.localPosition = new Vector3(m_feverCountObjSave[i].transform.localPosition.x + wposX, 
 															m_feverCountObjSave[i].transform.localPosition.y, 
 															m_feverCountObjSave[i].transform.localPosition.z);
@@ -2169,14 +2169,14 @@ public class NodeController : ConcertController{
 			//数値を格納する変数
 			string strVal = string.Empty;
 			//文字列を分解して格納する
-			strVal = m_num.Substring(m_num.Length - i - 1,1);
+			strVal = multipleStr.Substring(multipleStr.Length - i - 1,1);
 			uiSprite.spriteName = "Play_combo_fever_" + strVal;
 		}
 
 		//曲の経過ゲージの色をフィーバー用に変更する
 		UISprite sprite = null;
-		Transform tran2 = m_musicTimeBar.transform.FindChild("Foreground");
-		sprite = tran2.GetComponent("UISprite") as UISprite;
+		Transform timeBarTran = m_musicTimeBar.transform.FindChild("Foreground");
+		sprite = timeBarTran.GetComponent("UISprite") as UISprite;
 		sprite.color = new Color32(0x03,0x76,0xf1,0xff);
 
 		//フィーバーゲージを非表示にする

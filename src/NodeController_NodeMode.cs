@@ -396,39 +396,39 @@ public class NodeController_NodeMode : ViewController {
 	// 節拍更改
 	public void GoButton() {
 		
-		UIInput rightInputScript = m_inputBox_NoRight.GetComponent<UIInput>();
-		int rightInputMusicNum = System.Convert.ToInt32(rightInputScript.label.text);
+		UIInput inputScript = m_inputBox_NoRight.GetComponent<UIInput>();
+		int rightInputMusicNum = System.Convert.ToInt32(inputScript.label.text);
 		m_playMusicNum = rightInputMusicNum;
 		
 		// 更改 起始節點 & 終止節點
-		rightInputScript = m_inputBox_Start.GetComponent<UIInput>();
-		m_nodeStart = System.Convert.ToInt32(rightInputScript.label.text);
-		rightInputScript = m_inputBox_End.GetComponent<UIInput>();
-		m_nodeEnd = System.Convert.ToInt32(rightInputScript.label.text);
+		inputScript = m_inputBox_Start.GetComponent<UIInput>();
+		m_nodeStart = System.Convert.ToInt32(inputScript.label.text);
+		inputScript = m_inputBox_End.GetComponent<UIInput>();
+		m_nodeEnd = System.Convert.ToInt32(inputScript.label.text);
 		
 		if(m_nodeEnd == 0) {
 			m_nodeEnd = (m_musicList[rightInputMusicNum].m_nodeList.Length - 1);
 		}
 
 		// 更改 節點 時間
-		rightInputScript = m_inputBox_Time.GetComponent<UIInput>();
-		if(rightInputScript.label.text != "Time") {
-			m_nodeTime = System.Convert.ToInt32(rightInputScript.label.text);
+		inputScript = m_inputBox_Time.GetComponent<UIInput>();
+		if(inputScript.label.text != "Time") {
+			m_nodeTime = System.Convert.ToInt32(inputScript.label.text);
 		}
 		else {
 			m_nodeTime = 0;
 		}
 		
 		// 更改 節點 速度
-		rightInputScript = m_inputBox_Speed.GetComponent<UIInput>();
-		if(rightInputScript.label.text != "Speed") {
-			m_nodeSpeed = System.Convert.ToSingle(rightInputScript.label.text);
+		inputScript = m_inputBox_Speed.GetComponent<UIInput>();
+		if(inputScript.label.text != "Speed") {
+			m_nodeSpeed = System.Convert.ToSingle(inputScript.label.text);
 		}
 		
 		// 更改 節點 Alpha
-		rightInputScript = m_inputBox_Alpha.GetComponent<UIInput>();
-		if(rightInputScript.label.text != "Alpha") {
-			m_nodeAlpha = System.Convert.ToInt32(rightInputScript.label.text);	
+		inputScript = m_inputBox_Alpha.GetComponent<UIInput>();
+		if(inputScript.label.text != "Alpha") {
+			m_nodeAlpha = System.Convert.ToInt32(inputScript.label.text);	
 		}
 		
 		Debug.Log("m_nodeStart : " + m_nodeStart + " m_nodeEnd : " + m_nodeEnd);
@@ -448,7 +448,7 @@ public class NodeController_NodeMode : ViewController {
 			}
 			
 			// 更改 節點 Alpha
-			if(rightInputScript.label.text != "Alpha") {
+			if(inputScript.label.text != "Alpha") {
 				m_musicList[rightInputMusicNum].m_nodeList[i].nodeAlpha = m_nodeAlpha;
 			}
 		}

@@ -8,8 +8,8 @@ public class NodeDragBase : NodeBase {
 	protected Vector2 m_panelEffectOffset;
 	
 	void Start () {
-		GameObject o = GameObject.Find("/UI Root (2D)/Panel_Effect/Anchor_NodeBaseLeft/Offset");
-		m_panelEffectOffset = new Vector2(o.transform.localPosition.x, o.transform.localPosition.y - 116.0f - 118.0f);
+		GameObject effectOffset = GameObject.Find("/UI Root (2D)/Panel_Effect/Anchor_NodeBaseLeft/Offset");
+		m_panelEffectOffset = new Vector2(effectOffset.transform.localPosition.x, effectOffset.transform.localPosition.y - 116.0f - 118.0f);
 		
 		nodeStart(2);
 	}

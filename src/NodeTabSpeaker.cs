@@ -48,7 +48,7 @@ public class NodeTabSpeaker : MonoBehaviour {
 
 		// タッチされた場所のゲームオブジェクトを探す
 		GameObject _touchObj 	= null;
-		System.Int32 _touchNumber = 0;
+		int _touchNumber = 0;
 		switch( name ){
 			
 		case "ButtonLeft1":

@@ -130,16 +130,16 @@ public class FacebookData
 				result += linkItem;
 				break;
 			case "4":
-				string tempSNo = string.Empty;
+				string difficultyName = string.Empty;
 				localName = Subtitle.SetSongName(tempList[1]);
 				if(tempList[4].Substring(12,1) == "1"){
-					tempSNo = "(Easy)";
+					difficultyName = "(Easy)";
 				}else if(tempList[4].Substring(12,1) == "2"){
-					tempSNo = "(Normal)";
+					difficultyName = "(Normal)";
 				}else if(tempList[4].Substring(12,1) == "3"){
-					tempSNo = "(Hard)";
+					difficultyName = "(Hard)";
 				}
-				result = "[" + localName + "" + tempSNo + "] " + '"'+ ReturnCommaScore(tempList[2]) + '"' + " You broke the highest score! Will you challenge my record? The concert of animals is waiting for you. ";
+				result = "[" + localName + "" + difficultyName + "] " + '"'+ ReturnCommaScore(tempList[2]) + '"' + " You broke the highest score! Will you challenge my record? The concert of animals is waiting for you. ";
 				result += linkItem;
 			break;
 		}
