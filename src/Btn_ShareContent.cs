@@ -134,21 +134,21 @@ public class Btn_ShareContent : MonoBehaviour {
 			m_musicCompTrophy.spriteName = "FB_Trophy_Bronze";
 			rew = "0.2";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "3,1," + musicID + "," + "90" + "," + rew + "," + where;
+			m_shareData = "3,1," + musicID + ",90," + rew + "," + where;
 			score = "90";
 			break;
 		case "2":
 			m_musicCompTrophy.spriteName = "FB_Trophy_Silver";
 			rew = "0.5";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "3,2," + musicID + "," + "95" + "," + rew + "," + where;
+			m_shareData = "3,2," + musicID + ",95," + rew + "," + where;
 			score = "95";
 			break;
 		case "3":
 			m_musicCompTrophy.spriteName = "FB_Trophy_Gold";
 			rew = "1";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "3,3," + musicID + "," + "100" + "," + rew + "," + where;
+			m_shareData = "3,3," + musicID + ",100," + rew + "," + where;
 			score = "100";
 			break;
 		}
@@ -168,21 +168,21 @@ public class Btn_ShareContent : MonoBehaviour {
 			m_charCompTrophy.spriteName = "FB_Bronze_" + charID;
 			rew = "2";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "2,1," + charID + "," + "70" + "," + rew + "," + where;
+			m_shareData = "2,1," + charID + ",70," + rew + "," + where;
 			score = "70";
 			break;
 		case "2":
 			m_charCompTrophy.spriteName = "FB_Silver_" + charID;
 			rew = "3";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "2,2," + charID + "," + "85" + "," + rew + "," + where;
+			m_shareData = "2,2," + charID + ",85," + rew + "," + where;
 			score = "85";
 			break;
 		case "3":
 			m_charCompTrophy.spriteName = "FB_Gold_" + charID;
 			rew = "4";
 			m_rewardLabel.text = "+ Complete " + rew + "%";
-			m_shareData = "2,3," + charID + "," + "95" + "," + rew + "," + where;
+			m_shareData = "2,3," + charID + ",95," + rew + "," + where;
 			score = "95";
 			break;
 		}
